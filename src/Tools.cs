@@ -60,8 +60,8 @@ public class GenTools : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Keeps two decimals by truncating, not rounding. Examples: 12.345 gives 12.34, 0.5 gives 5.0
-	/// via the middle case, 0.05 gives .05.
+	/// Keeps two decimals by truncating, not rounding. Examples: 12.345 gives 12.34, 0.5 gives .50,
+	/// 0.05 gives .05.
 	/// </summary>
 	public static string Truncate_Number_Two_Digits(float amount)
 	{
@@ -75,7 +75,7 @@ public class GenTools : MonoBehaviour
 		{
 			int num = (int)(amount * 100f);
 			string text = num.ToString();
-			result = ((num >= 100) ? (text.Substring(0, text.Length - 2) + "." + text.Substring(text.Length - 2, 2)) : ((num >= 10) ? (text.Substring(0, text.Length - 1) + "." + text.Substring(text.Length - 1, 1)) : (".0" + text)));
+			result = ((num >= 100) ? (text.Substring(0, text.Length - 2) + "." + text.Substring(text.Length - 2, 2)) : ((num >= 10) ? ("." + text) : (".0" + text)));
 		}
 		return result;
 	}
