@@ -11,6 +11,7 @@ public static partial class Levels
 		switch (level)
 		{
 			case "Loading": Loading_Level(); break;
+			case "iPad": iPad_Level(); break;
 			default: Engine.Print("level " + level + " is not built by this host"); break;
 		}
 	}
@@ -70,7 +71,7 @@ public static partial class Levels
 	public static Transform Camera_Rig()
 	{
 		GameObject rig = new GameObject("CAMERA_RIG");
-		GameObject camera = new GameObject("Main Camera");
+		GameObject camera = new GameObject("CAMERA");
 		camera.AddComponent<Camera>();
 		camera.transform.parent = rig.transform;
 		return camera.transform;
