@@ -267,11 +267,10 @@ public class Game: MonoBehaviour
 	{
 		State.monkey_script.Enter_Solo_Position();
 		
-		// The start time is taken before the countdown, so the three countdown seconds count
-		// toward the solo time.
-		m_time_at_start = Time.time;
-
 		yield return StartCoroutine(Countdown());
+
+		// The start time is taken when the countdown has ended, so the countdown is not play time.
+		m_time_at_start = Time.time;
 
 		State.game_in_progress = true;
 
