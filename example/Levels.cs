@@ -12,6 +12,8 @@ public static partial class Levels
 		{
 			case "Loading": Loading_Level(); break;
 			case "iPad": iPad_Level(); break;
+			case "iPhone": iPhone_Level(); break;
+			case "TikiRiver": TikiRiver_Level(); break;
 			default: Engine.Print("level " + level + " is not built by this host"); break;
 		}
 	}

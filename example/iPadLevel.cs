@@ -38,20 +38,14 @@ public static partial class Levels
 			game.A_SCOREBOARD_SCRIPTS[i] = board;
 			game.A_TRANS_PLAYER_SCOREBOARDS[i] = board.transform;
 
-			// The croc: body root that turns, neck that lunges, head that eats.
-			GameObject player = Make("PLAYER_" + number);
-			GameObject neck = Make("NECK_" + number, player.transform);
-			neck.transform.localPosition = new Vector3(0, 0, -2.1f);
-			iPadCrocHead head = Add<iPadCrocHead>("HEAD_" + number, neck.transform);
-			head.collider.isTrigger = true;
-
+			iPadCrocHead head = Croc<iPadCrocHead>("_" + number);
 			iPadPlayerButton button = Add<iPadPlayerButton>("BUTTON_" + number);
 			button.PLAYER_NUMBER = number;
-			button.TRANS_PLAYER = player.transform;
-			button.NECK_TRANSFORM = neck.transform;
+			button.TRANS_PLAYER = head.transform.parent.parent;
+			button.NECK_TRANSFORM = head.transform.parent;
 			button.TRANS_HEAD_PIVIT_AXIS = head.transform;
-			button.OBJ_NECK = neck;
-			button.OBJ_BODY = Make("BODY_" + number, player.transform);
+			button.OBJ_NECK = head.transform.parent.gameObject;
+			button.OBJ_BODY = Host.Find("BODY_" + number);
 			head.m_button_script = button;
 			head.S_MY_SCOREBOARD = board;
 
@@ -69,6 +63,18 @@ public static partial class Levels
 		Monkey_Object<iPadMonkey>();
 		Balls(IPAD_BALLS);
 		Fill(Add<Sound>("SOUND"));
+	}
+
+	/// <summary>A croc: PLAYER (the body root that turns) with BODY and NECK (that lunges), and the HEAD that eats on the neck.</summary>
+	static T Croc<T>(string suffix) where T : MonoBehaviour, new()
+	{
+		GameObject player = Make("PLAYER" + suffix);
+		Make("BODY" + suffix, player.transform);
+		GameObject neck = Make("NECK" + suffix, player.transform);
+		neck.transform.localPosition = new Vector3(0, 0, -2.1f);
+		T head = Add<T>("HEAD" + suffix, neck.transform);
+		head.collider.isTrigger = true;
+		return head;
 	}
 
 	/// <summary>The monkey with its clips idle, danceEnter and danceLoop.</summary>
