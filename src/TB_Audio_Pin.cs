@@ -47,18 +47,17 @@ public class TB_Audio_Pin : MonoBehaviour
 		{
 			float f = collision.relativeVelocity.magnitude;
 			
-			// Pin-on-pin hits compare first against the strong pin threshold, then against the
-			// ball thresholds 10 and 5. Hits of 5 or less play nothing but still count toward the
-			// cap.
+			// Pin-on-pin hits compare against the pin thresholds 6, 4.5 and 3. Hits of 3 or less
+			// play nothing but still count toward the cap.
 			if ( f > STRONG_PIN_IMPACT_VELO )
 			{
 				TBState.sound_script.play_collision_sfx("pp_collision_1");
 			}
-			else if ( f > MED_BALL_IMPACT_VELO )
+			else if ( f > MED_PIN_IMPACT_VELO )
 			{
 				TBState.sound_script.play_collision_sfx("pp_collision_2");
 			}
-			else if ( f > WEAK_BALL_IMPACT_VELO )
+			else if ( f > WEAK_PIN_IMPACT_VELO )
 			{
 				TBState.sound_script.play_collision_sfx("pp_collision_3");
 			}

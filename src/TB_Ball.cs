@@ -64,8 +64,16 @@ public class TB_Ball : MonoBehaviour
 		original_ball_in_hand_loc_position = TRANS_BALL_IN_HAND_LOC.localPosition;
 	}
 
+	// Centered puts the hand location on the character's centre line; otherwise it goes back to
+	// where the character holds it.
 	public virtual void Move_Ball_In_Hand_Loc(bool centered)
 	{
+		Vector3 hand_position = original_ball_in_hand_loc_position;
+		if ( centered )
+		{
+			hand_position.x = 0;
+		}
+		TRANS_BALL_IN_HAND_LOC.localPosition = hand_position;
 	}
 
 	public virtual void FixedUpdate()
@@ -136,10 +144,7 @@ public class TB_Ball : MonoBehaviour
 		m_ball_velocity = (swipe_delta * 0.05f / swipe_time_delta);
 		m_ball_velocity = (m_ball_velocity * 0.5f);
 		m_ball_velocity.y = Mathf.Clamp(m_ball_velocity.y, MIN_BALL_SPEED, MAX_BALL_SPEED);
-		// Only rightward speed is capped at 5; leftward speed has no limit here.
-		if ( !(m_ball_velocity.x <= 5) )
-		{
-			m_ball_velocity.x = 5;
-		}
+		// Sideways speed is held within -5..5 either way.
+		m_ball_velocity.x = Mathf.Clamp(m_ball_velocity.x, -5, 5);
     }
 } // @class

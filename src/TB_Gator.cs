@@ -33,8 +33,8 @@ public class TB_Gator : MonoBehaviour
     
 
     /// <summary>
-    /// Turning only starts after Gobble_Ball has set a target; until then the gator keeps its scene
-    /// rotation.
+    /// Turning only starts after Gobble_Ball has set a target (a ball entering the trigger); until
+    /// then the gator keeps its scene rotation.
     /// </summary>
     void Update()
     {
@@ -58,7 +58,7 @@ public class TB_Gator : MonoBehaviour
         
         if( tb_ball_script )
         {
-            
+            Gobble_Ball( other_collider_gameObject );
         }
     }
 }
