@@ -237,14 +237,10 @@ public class TB_Game : MonoBehaviour
 		OBJ_B_BACK_TO_GAME.active = false;
 		OBJ_B_GOTO_MAIN_MENU.active = true;
 		
-		int number_of_scores;
-		if (TBState.game_type == "vs_cpu")		
-			number_of_scores = TBState.a_player_characters.length;
-		else
-			number_of_scores = 1;
+		int number_of_scores = TBState.a_player_characters.length;
 		
-		// vs_cpu compares every player, including the CPU. Other modes only score slot 0, so the
-		// winner shown is player 1. Ties keep the lower index because the comparison is strict.
+		// Every player is compared, the CPU included in vs_cpu, and every total goes into the
+		// high-score table. Ties keep the lower index because the comparison is strict.
 		int high_score_player_index = 0;
 		int high_score_this_game = 0;
 		for (int i = 0; i < number_of_scores; ++i) 
