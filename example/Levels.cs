@@ -14,6 +14,7 @@ public static partial class Levels
 			case "iPad": iPad_Level(); break;
 			case "iPhone": iPhone_Level(); break;
 			case "TikiRiver": TikiRiver_Level(); break;
+			case "Bowling": Bowling_Level(); break;
 			default: Engine.Print("level " + level + " is not built by this host"); break;
 		}
 	}
