@@ -191,10 +191,7 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static System.Random m_random = new System.Random();
-
-		/// <summary>Seeds the generator, so that a run can be repeated.</summary>
-		public static int seed { set { m_random = new System.Random(value); } }
+		static readonly System.Random m_random = new System.Random();
 
 		/// <summary>An int in [min, max): the upper bound is left out.</summary>
 		public static int Range(int min, int max) { return max <= min ? min : m_random.Next(min, max); }

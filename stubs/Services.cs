@@ -149,15 +149,14 @@ namespace UnityEngine
 
 		internal void Wait() { m_task.Wait(); }
 
-		public bool isDone { get { return m_task.IsCompleted; } }
 		public string error { get { Wait(); return m_error; } }
-		public byte[] bytes { get { Wait(); return m_bytes; } }
 		public string text { get { Wait(); return System.Text.Encoding.UTF8.GetString(m_bytes); } }
 
 		/// <summary>Keeps the bytes; the size comes from the PNG header.</summary>
 		public void LoadImageIntoTexture(Texture2D texture)
 		{
-			byte[] b = bytes;
+			Wait();
+			byte[] b = m_bytes;
 			texture.bytes = b;
 			if (b.Length < 24 || b[1] != 'P' || b[2] != 'N' || b[3] != 'G') return;
 			texture.width = (b[16] << 24) | (b[17] << 16) | (b[18] << 8) | b[19];

@@ -25,6 +25,7 @@ public class BowlingGameTests
 		Assert.Equal("300", card.A_TEXT_3F_MAIN_SCORES[3].text);
 		Assert.False(card.A_TEXT_3F_MAIN_SCORES[0].transform.parent.gameObject.active);
 		Assert.Equal(0.27f, card.OBJ_3F_DISPLAY_PARENT.transform.localPosition.x, 3);
+		Assert.True(TBState.tb_game_script.OBJ_B_GOTO_MAIN_MENU.active);
 	}
 
 	[Fact]
@@ -65,6 +66,17 @@ public class BowlingGameTests
 		Assert.Equal("3", Card(2).A_TEXT_FRAME_BALL_1_SCORES[0].text);
 		Assert.Equal("-", Card(2).A_TEXT_FRAME_BALL_2_SCORES[0].text);
 		Assert.Equal("4", Card(1).A_TEXT_FRAME_BALL_1_SCORES[1].text);
+	}
+
+	[Fact]
+	public void A_game_against_the_computer_ends_after_its_tenth_frame()
+	{
+		string output = Play.Run("Bowling", Lane.MENU + "tap OBJ_B_PM_VS_CPU\n" + Lane.PICK +
+			Frames(10, Lane.Ball(ONE, NONE), Lane.Ball(ONE, NONE), "wait 20\n") + "show SCORECARD_2/BALL1_10\nshow OBJ_B_GOTO_MAIN_MENU\ntap OBJ_B_GOTO_MAIN_MENU\nwait 0.1\n");
+
+		Assert.Contains("SCORECARD_2/BALL1_10: \"0\"", output);
+		Assert.Contains("OBJ_B_GOTO_MAIN_MENU: active=True", output);
+		Assert.EndsWith("load: Bowling\n", output.Replace("\r", ""));
 	}
 
 	[Fact]

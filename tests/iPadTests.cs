@@ -28,9 +28,17 @@ public class iPadTests
 	[Fact]
 	public void Menu_shows_the_default_best_time_and_the_seat_setup_cycles_teams_and_keeps_seats_3_and_4_locked()
 	{
-		string output = Run("show TEXT_BEST_SOLO_TIME\ntap OBJ_B_VS_GAME\ntap SEAT_2/OBJ_B_TEAM\ntap SEAT_2/OBJ_B_TEAM\ntap SEAT_2/OBJ_B_TEAM\ntap SEAT_3/OBJ_B_TEAM\n");
+		string output = Run("show TEXT_BEST_SOLO_TIME\ntap OBJ_B_UPGRADE\nshow TRANS_MAIN_MENU\ntap OBJ_B_GET_FULL\ntap OBJ_B_FULL_BACK_TO_MAIN\nshow TRANS_MAIN_MENU\n" +
+			"tap OBJ_B_VS_GAME\ntap SEAT_1/OBJ_B_CPU_PLAYER\ntap SEAT_2/OBJ_B_TEAM\ntap SEAT_2/OBJ_B_TEAM\ntap SEAT_2/OBJ_B_TEAM\ntap SEAT_3/OBJ_B_TEAM\n");
 
+		Assert.True(Camera.main.transform.parent.eulerAngles.y > 5);
 		Assert.Contains("TEXT_BEST_SOLO_TIME: \"30.00\"", output);
+		Assert.Contains("TRANS_MAIN_MENU: active=True position=(5.00,", output);
+		Assert.Contains("open: http://itunes.apple.com/us/app/gobblegator-hd/id369705249?mt=8", output);
+		Assert.Contains("TRANS_MAIN_MENU: active=True position=(0.00,", output);
+		// Seat 1 switched to the computer: its CPU button is the enlarged one.
+		Assert.Equal(0, State.ipad_cpu_or_player[0]);
+		Assert.Equal(1.5f, Host.Find("SEAT_1/OBJ_B_CPU_PLAYER").transform.localScale.x);
 		Assert.Equal(0, Host.Find("TRANS_VS_MODE_MENU").transform.localPosition.x);
 		// 2 -> 3 -> 4 -> 0: the seat sits out, its toggles hide and its scoreboard moves off.
 		Assert.Equal(new[] {1, 0, 0, 0}, State.ipad_player_team_numbers);
