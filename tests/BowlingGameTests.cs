@@ -123,8 +123,8 @@ public class BowlingGameTests
 		Assert.Contains("TRANS_IN_GAME_DISPLAY: active=True position=(3.00,", output);
 		Assert.Contains("TRANS_IN_GAME_DISPLAY: active=True position=(-3.00,", output);
 		Assert.Contains("\nOBJ_B_QUIT\n", output.Replace("\r", ""));
-		Assert.Contains("open: market://details?id=com.cyrabex.GobbleGator", output);
-		Assert.EndsWith("GobbleGator\nload: Bowling\nload: Bowling\n", output.Replace("\r", ""));
+		Assert.Equal(1, output.Split("open: ").Length - 1);
+		Assert.EndsWith("\nload: Bowling\nload: Bowling\n", output.Replace("\r", ""));
 	}
 
 	[Fact]

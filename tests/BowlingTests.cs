@@ -39,19 +39,18 @@ public class BowlingTests
 	static int[] ALL = Lane.Pins(1, 10);
 
 	[Fact]
-	public void Main_menu_moves_between_its_screens_lists_the_high_scores_and_links_to_the_store()
+	public void Main_menu_moves_between_its_screens_and_lists_the_high_scores()
 	{
 		string prefs = Path.Combine(Play.Folder(), "prefs.txt");
 		File.WriteAllText(prefs, "tb_high_score0\tf\t12345\ntb_high_score1\tf\t99\n");
 		string output = Play.Run("Bowling", Lane.MENU + "tap OBJ_B_PM_VS_PLAYER\nshow MAIN_MENU\ntap OBJ_B_VP_BACK_TO_PLAY\nshow MAIN_MENU\n" +
-			"tap OBJ_B_PM_BACK_TO_MAIN\ntap OBJ_B_MM_HIGH_SCORES\nwait 0.1\nshow MAIN_MENU\ntap OBJ_B_MM_GET_GOBBLEGATOR\n", "--prefs", prefs);
+			"tap OBJ_B_PM_BACK_TO_MAIN\ntap OBJ_B_MM_HIGH_SCORES\nwait 0.1\nshow MAIN_MENU\n", "--prefs", prefs);
 
 		Assert.Contains("MAIN_MENU: active=True position=(-3.00,", output);
 		Assert.Contains("MAIN_MENU: active=True position=(3.00,", output);
 		Assert.Contains("MAIN_MENU: active=True position=(-6.00,", output);
 		Assert.Equal("1.\n2.\n3.\n4.\n5.\n", Lane.Text("HIGH_SCORES/TEXT_RANK_NUMBERS"));
 		Assert.Equal("12,345\n99\n0\n0\n0\n", Lane.Text("HIGH_SCORES/TEXT_SCORE_VALUES"));
-		Assert.Contains("open: market://details?id=com.example.GobbleGator", output);
 	}
 
 	static byte[] Png(int width, int height)

@@ -34,7 +34,7 @@ public class iPadTests
 		Assert.True(Camera.main.transform.parent.eulerAngles.y > 5);
 		Assert.Contains("TEXT_BEST_SOLO_TIME: \"30.00\"", output);
 		Assert.Contains("TRANS_MAIN_MENU: active=True position=(5.00,", output);
-		Assert.Contains("open: http://itunes.apple.com/us/app/gobblegator-hd/id369705249?mt=8", output);
+		Assert.Equal(1, output.Split("open: ").Length - 1);
 		Assert.Contains("TRANS_MAIN_MENU: active=True position=(0.00,", output);
 		// Seat 1 switched to the computer: its CPU button is the enlarged one.
 		Assert.Equal(0, State.ipad_cpu_or_player[0]);

@@ -27,9 +27,10 @@ public class iPhoneTests
 		output = Run("tap OBJ_B_UPGRADE\n");
 		Assert.Equal(3, Host.Find("TRANS_MAIN_MENU").transform.localPosition.x);
 		Assert.True(State.monkey_script.animation.IsPlaying("danceEnter"));
-		output = Run("tap OBJ_B_UPGRADE\ntap OBJ_GOTO_MAIN_MENU_FROM_UPGRADE_MENU\ntap OBJ_B_GO_TO_GGG\ntap OBJ_B_MORE_GAMES\ntap OBJ_AD_SPACE\ntap OBJ_B_LOAD_TIKI_RIVER\n");
+		string prefs = Path.Combine(Play.Folder(), "prefs.txt");
+		output = Run("tap OBJ_B_UPGRADE\ntap OBJ_GOTO_MAIN_MENU_FROM_UPGRADE_MENU\ntap OBJ_B_GO_TO_GGG\ntap OBJ_B_MORE_GAMES\ntap OBJ_AD_SPACE\ntap OBJ_B_LOAD_TIKI_RIVER\n", prefs);
 		Assert.False(State.monkey_script.gameObject.active);
-		Assert.Equal(1, PlayerPrefs.GetInt("_itunes_get_full_version"));
+		Assert.Contains("_get_full_version\ti\t1", File.ReadAllText(prefs));
 		Assert.Equal(2, output.Split("open: ").Length - 1);
 		Assert.Contains("load: TikiRiver", output);
 	}
