@@ -84,8 +84,9 @@ public class PlayerButton : MonoBehaviour
 	public virtual void Munch(bool is_remunch)
 	{
 		// Direction 1 is forward, 0 turns around at the front and -1 retracts; a re-munch restarts
-		// forward from the current position.
+		// forward from the current position. Each lunge closes the re-munch window until the neck comes back.
 		m_munching = true;
+		m_can_remunch = false;
 		m_muching_direction = 1;
 		var local_angles = TRANS_HEAD_PIVIT_AXIS.localEulerAngles;
 		local_angles.x = MOUTH_CLOSING_ANGLE;

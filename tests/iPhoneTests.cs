@@ -110,7 +110,7 @@ public class iPhoneTests
 	}
 
 	[Fact]
-	public void The_lunge_aims_within_each_players_limits()
+	public void The_lunge_aims_within_each_players_limits_and_allows_one_re_munch_a_window()
 	{
 		Run("");
 		PlayerButton one = State.game_script.S_BUTTON_PLAYER_1, two = State.game_script.S_BUTTON_PLAYER_2;
@@ -123,6 +123,10 @@ public class iPhoneTests
 			button.Pushed_Button(new Vector3(xs[i], 0, 0));
 			Assert.Equal(expected[i], button.TRANS_PLAYER.eulerAngles.y, 2);
 		}
+
+		// A lunge that ends with no re-munch closes its window: 0.3 s into the next one, a tap is refused.
+		Run("tap OBJ_B_START_CLASSIC_SOLO_GAME\nwait 3.2\ntap BUTTON_1 100 100\nwait 1\ntap BUTTON_1 100 100\nwait 0.3\ntap BUTTON_1 100 100\nwait 0.1\n");
+		Assert.Equal(-2.1f, State.game_script.S_BUTTON_PLAYER_1.NECK_TRANSFORM.localPosition.z, 2);
 	}
 
 	[Fact]
