@@ -35,8 +35,8 @@ public static class Host
 			}
 		}
 		State.this_game = game;
-		Screen.width = game == "iPad" ? 1024 : 480;
-		Screen.height = game == "iPad" ? 768 : 320;
+		Screen.width = game == "iPad" ? 1024 : game == "iPhone" ? 320 : 480;
+		Screen.height = game == "iPad" ? 768 : game == "iPhone" ? 480 : 320;
 		PlayerPrefs.file = prefs;
 		Input.touches.Clear();
 		Physics.under_finger = null;
