@@ -86,6 +86,7 @@ public static partial class Levels
 		game.S_SCOREBOARD_30_SEC_DUCKS_EATEN.a_scores = new float[5];
 		Fill(game);
 		game.TRANS_DUCKS_EATEN_ICON.localPosition = new Vector3(-1, 1.21f, 1.83f);
+		game.TEXT_RED_DUCKS_EATEN.text = game.TEXT_YELLOW_DUCKS_EATEN.text = "0";
 
 		// Four lanes, each with its spawn point, its glitter and a red or yellow duck.
 		game.PREFAB_DUCKS = new GameObject[4];
