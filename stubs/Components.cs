@@ -14,8 +14,6 @@ namespace UnityEngine
 
 	public class Texture2D : Texture
 	{
-		public byte[] bytes;
-
 		public Texture2D(int width, int height, TextureFormat format, bool mipmap) { this.width = width; this.height = height; }
 	}
 
@@ -95,7 +93,7 @@ namespace UnityEngine
 			}
 		}
 
-		public Ray ScreenPointToRay(Vector3 position) { return new Ray(transform.position, transform.rotation * Vector3.forward); }
+		public Ray ScreenPointToRay(Vector3 position) { return new Ray(); }
 	}
 
 	public class AudioClip : Object
@@ -123,7 +121,7 @@ namespace UnityEngine
 
 	public enum WrapMode { Once, Loop }
 
-	public enum QueueMode { CompleteOthers, PlayNow }
+	public enum QueueMode { CompleteOthers }
 
 	public class AnimationState
 	{

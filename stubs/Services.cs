@@ -23,7 +23,7 @@ namespace UnityEngine
 		public static int height = 320;
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Stationary, Ended }
 
 	public struct Touch
 	{
@@ -66,7 +66,6 @@ namespace UnityEngine
 
 		public static string file
 		{
-			get { return m_file; }
 			set
 			{
 				m_file = value;
@@ -101,13 +100,6 @@ namespace UnityEngine
 		public static string GetString(string key) { return m_values.TryGetValue(key, out object v) && v is string s ? s : string.Empty; }
 		public static void SetInt(string key, int value) { Set(key, value); }
 		public static void SetFloat(string key, float value) { Set(key, value); }
-		public static void SetString(string key, string value) { Set(key, value); }
-
-		public static void DeleteAll()
-		{
-			m_values.Clear();
-			if (m_file != null && File.Exists(m_file)) File.Delete(m_file);
-		}
 	}
 
 	public static class Application
@@ -130,7 +122,6 @@ namespace UnityEngine
 
 		readonly Task m_task;
 		byte[] m_bytes = new byte[0];
-		string m_error;
 
 		public WWW(string url) { m_task = Task.Run(() => Fetch(url)); }
 
@@ -141,23 +132,20 @@ namespace UnityEngine
 				Uri uri = new Uri(url);
 				m_bytes = uri.IsFile ? File.ReadAllBytes(uri.LocalPath) : m_client.GetByteArrayAsync(uri).GetAwaiter().GetResult();
 			}
-			catch (Exception e)
+			catch (Exception)
 			{
-				m_error = e.Message;
 			}
 		}
 
 		internal void Wait() { m_task.Wait(); }
 
-		public string error { get { Wait(); return m_error; } }
 		public string text { get { Wait(); return System.Text.Encoding.UTF8.GetString(m_bytes); } }
 
-		/// <summary>Keeps the bytes; the size comes from the PNG header.</summary>
+		/// <summary>The size comes from the PNG header.</summary>
 		public void LoadImageIntoTexture(Texture2D texture)
 		{
 			Wait();
 			byte[] b = m_bytes;
-			texture.bytes = b;
 			if (b.Length < 24 || b[1] != 'P' || b[2] != 'N' || b[3] != 'G') return;
 			texture.width = (b[16] << 24) | (b[17] << 16) | (b[18] << 8) | b[19];
 			texture.height = (b[20] << 24) | (b[21] << 16) | (b[22] << 8) | b[23];
@@ -172,7 +160,7 @@ namespace UnityEngine
 		public static bool autorotateToLandscapeLeft = true;
 	}
 
-	public enum iPhoneGeneration { Unknown, iPhone, iPhone3G, iPhone3GS, iPodTouch1Gen, iPodTouch2Gen, iPodTouch3Gen, iPad1Gen }
+	public enum iPhoneGeneration { Unknown, iPhone, iPhone3GS, iPodTouch2Gen, iPodTouch3Gen }
 
 	public static class iPhoneSettings
 	{
