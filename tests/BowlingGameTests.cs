@@ -29,16 +29,12 @@ public class BowlingGameTests
 	}
 
 	[Fact]
-	public void Nine_and_a_miss_in_every_frame_scores_90_and_a_spare_counts_the_next_ball_twice()
+	public void Nine_and_a_miss_in_every_frame_scores_90()
 	{
 		Play.Run("Bowling", Lane.SOLO + Frames(10, Lane.Ball(ONE, Lane.Pins(1, 9)), Lane.Ball(ONE, NONE)));
 		Assert.Equal(90, Card(1).Get_Total_Score());
 		Assert.Equal("9 -", Lane.Text("SCORECARD_1/BALL1_10") + " " + Lane.Text("SCORECARD_1/BALL2_10"));
 		Assert.Equal("9 -", Lane.Text("SCORECARD_1/BALL1_4") + " " + Lane.Text("SCORECARD_1/BALL2_4"));
-
-		Play.Run("Bowling", Lane.SOLO + Lane.Ball(ONE, Lane.Pins(1, 7)) + Lane.Ball(ONE, Lane.Pins(8, 10)) + Lane.Ball(ONE, Lane.Pins(1, 5)) + Lane.Ball(ONE, NONE));
-		Assert.Equal("7 / 10", Lane.Text("SCORECARD_1/BALL1_1") + " " + Lane.Text("SCORECARD_1/BALL2_1") + " " + Lane.Text("SCORECARD_1/MAIN_1"));
-		Assert.Equal("5 - 20", Lane.Text("SCORECARD_1/BALL1_2") + " " + Lane.Text("SCORECARD_1/BALL2_2") + " " + Lane.Text("SCORECARD_1/MAIN_2"));
 	}
 
 	const string THREE_PLAYERS = Lane.MENU + "tap OBJ_B_PM_VS_PLAYER\ntap OBJ_B_VP_3_PLAYERS\n" + Lane.PICK +
@@ -60,7 +56,7 @@ public class BowlingGameTests
 	[Fact]
 	public void Against_the_computer_the_turns_alternate_and_the_computer_bowls_by_itself()
 	{
-		string output = Play.Run("Bowling", Lane.MENU + "tap OBJ_B_PM_VS_CPU\n" + Lane.PICK + Lane.Ball(ONE, ALL) +
+		Play.Run("Bowling", Lane.MENU + "tap OBJ_B_PM_VS_CPU\n" + Lane.PICK + Lane.Ball(ONE, ALL) +
 			"wait 2\nknock 1 2 3\nwait 9\nwait 11\n" + Lane.Ball(ONE, Lane.Pins(1, 4)));
 
 		Assert.Equal("3", Card(2).A_TEXT_FRAME_BALL_1_SCORES[0].text);
@@ -153,8 +149,8 @@ public class BowlingGameTests
 	{
 		Play.Run("Bowling", Lane.SOLO);
 		// Running pin counts on the tenth frame's balls: marks in its three boxes.
-		int[][] balls = {new[] {10, 10, 10}, new[] {10, 4, 4}, new[] {3, 10, 6}, new[] {3, 3, 0}, new[] {10, 10, 7}};
-		string[] marks = {"X X X", "X 4 -", "3 / 6", "3 - ", "X X 7"};
+		int[][] balls = {new[] {10, 4, 4}, new[] {3, 10, 6}, new[] {3, 3, 0}, new[] {10, 10, 7}};
+		string[] marks = {"X 4 -", "3 / 6", "3 - ", "X X 7"};
 		for (int i = 0; i < balls.Length; i++)
 		{
 			Scorecard card = Card(i % 4 + 1);

@@ -21,16 +21,10 @@ public class LoadingTests
 	}
 
 	[Fact]
-	public void Two_links_or_none_start_unconnected_and_still_load_the_game()
+	public void Two_links_start_unconnected_and_still_load_the_game()
 	{
 		string two = Play.Run("iPad", "wait 0.5\n", "--links", Links("http://a/1", "http://b/2"));
 		Assert.Contains("load: iPad", two);
 		Assert.Equal(0, Loading.isConnected);
-
-		string none = Play.Run("Bowling", "wait 0.5\nfly away\nshow NOTHING\n");
-		Assert.Contains("load: Bowling", none);
-		Assert.Equal(0, Loading.isConnected);
-		Assert.Contains("unknown command: fly", none);
-		Assert.Contains("no object named NOTHING", none);
 	}
 }

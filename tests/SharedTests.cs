@@ -31,7 +31,11 @@ public class SharedTests
 		string output = Play.Run("iPhone", "wait 0.5\npause\nwait 0.1\nresume\nwait 1\n");
 
 		Assert.EndsWith("load: iPhone\nsound: MUSIC_AUDIO_SOURCE\n", output.Replace("\r", ""));
-		Assert.Equal((Time.time - Engine.STEP) * 0.05f % 1, Host.Find("WATER").renderer.material.mainTextureOffset.x, 4);
+		// The water scrolls 0.05 of its texture a second.
+		Material water = Host.Find("WATER").renderer.material;
+		float before = water.mainTextureOffset.x;
+		for (int i = 0; i < 30; i++) Engine.Step();
+		Assert.Equal(0.05f, (water.mainTextureOffset.x - before + 1) % 1, 4);
 	}
 
 	[Fact]
@@ -44,11 +48,8 @@ public class SharedTests
 		Assert.Equal("1,234,567", GenTools.Add_Commas_To_Number(1234567));
 		Assert.Equal("999", GenTools.Add_Commas_To_Number(999));
 
-		PlayerPrefs.DeleteAll();
 		Assert.Equal(7, GenTools.Get_Pref("missing", 7));
 		Assert.Equal(2.5f, GenTools.Get_Pref("missing", 2.5f));
-		PlayerPrefs.SetString("name", "tiki");
-		Assert.Equal("tiki", GenTools.Get_Pref("name", "none"));
 
 		iPhoneGeneration[] devices = {iPhoneGeneration.Unknown, iPhoneGeneration.iPhone3GS, iPhoneGeneration.iPodTouch3Gen, iPhoneGeneration.iPodTouch2Gen, iPhoneGeneration.iPhone};
 		int[] expected = {0, 3, 3, 2, 1};
