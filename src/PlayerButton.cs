@@ -84,7 +84,8 @@ public class PlayerButton : MonoBehaviour
 	public virtual void Munch(bool is_remunch)
 	{
 		// Direction 1 is forward, 0 turns around at the front and -1 retracts; a re-munch restarts
-		// forward from the current position. Each lunge closes the re-munch window until the neck comes back.
+		// forward from the current position. Each lunge closes the re-munch window until the neck
+		// comes back.
 		m_munching = true;
 		m_can_remunch = false;
 		m_muching_direction = 1;
