@@ -38,12 +38,13 @@ public class ScoreboardTool : MonoBehaviour {
 
 		float leader_score = a_scores[a_scores.Length - 1] * m_positive_or_negative;
 
-		bool true_if_a_winner = (new_score * m_positive_or_negative) > leader_score;
+		// A stored 0 is an empty slot, which any score fills, also when lower is better.
+		bool true_if_a_winner = a_scores[a_scores.Length - 1] == 0 || (new_score * m_positive_or_negative) > leader_score;
 		int first_winning_key = 0;
 
 		if (true_if_a_winner) {
 			for (int i=0; i<a_scores.Length; i++) {
-				if((new_score * m_positive_or_negative) > (a_scores[i] * m_positive_or_negative)) {
+				if(a_scores[i] == 0 || (new_score * m_positive_or_negative) > (a_scores[i] * m_positive_or_negative)) {
 					first_winning_key = i;
 					break;
 				}

@@ -179,8 +179,13 @@ public class BowlingGameTests
 		foreach (float score in new float[] {50, 120, 0, 80}) higher.New_Score(score);
 		for (int i = 0; i < 3; i++) PlayerPrefs.SetFloat("times" + i, 30 + 5 * i);
 		lower.New_Score(32);
+		Assert.Equal(new float[] {30, 32, 35}, lower.a_scores);
+		// An empty table's zeros are open slots, not the best times.
+		for (int i = 0; i < 3; i++) PlayerPrefs.SetFloat("times" + i, 0);
+		lower.New_Score(40);
+		lower.New_Score(35);
 
 		Assert.Equal(new float[] {120, 80, 50, 0, 0}, higher.a_scores);
-		Assert.Equal(new float[] {30, 32, 35}, lower.a_scores);
+		Assert.Equal(new float[] {35, 40, 0}, lower.a_scores);
 	}
 }
