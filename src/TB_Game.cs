@@ -445,6 +445,7 @@ public class TB_Game : MonoBehaviour
 		
 		if (reset == true)
 			Reset_Pins();
+		m_last_ball_was_strike = reset;
 		// Incremented after the pin reset so that Reset_Pins and the CPU coroutine start see the
 		// number of the ball just finished.
 		TBState.ball_number_this_frame += 1;
@@ -594,7 +595,7 @@ public class TB_Game : MonoBehaviour
 		int ball_number = TBState.ball_number_this_frame;
 		
 		// In the tenth frame, clearing the rack on ball 2 or 3 after a fresh rack is a strike.
-		// m_last_ball_was_strike decides that, and only Reset_Pins shown here touches it.
+		// m_last_ball_was_strike decides that: Next_Play sets it when it resets the rack.
 		if (ball_number == 1)
 		{
 			m_player_got_strike = true;

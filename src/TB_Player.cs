@@ -170,7 +170,7 @@ public class TB_Player : MonoBehaviour
 
     /// <summary>
     /// Returns 1, 2 or 3. Example: after two strikes, a ball outside the last frame scores three
-    /// times its pins. In frame index 9, a ball that is not the first gets only 2.
+    /// times its pins. In frame index 9, the second ball then gets only 2 and the third 1.
     /// </summary>
     public int Get_Ball_Multiplier()
     {
@@ -189,7 +189,7 @@ public class TB_Player : MonoBehaviour
             if( m_two_balls_ago_result == "Strike" )
                 if( TBState.frame_index == 9 && 
                     TBState.ball_number_this_frame != 1 )
-                    return 2;
+                    return TBState.ball_number_this_frame == 2 ? 2 : 1;
                 else
                     return 3;
             // Strike -> ?

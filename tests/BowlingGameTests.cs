@@ -14,9 +14,12 @@ public class BowlingGameTests
 	[Fact]
 	public void A_perfect_solo_game_scores_300_with_a_strike_in_every_box()
 	{
-		Play.Run("Bowling", Lane.SOLO + Frames(12, Lane.Ball(ONE, ALL)));
+		// The tenth frame's second and third balls clear a fresh rack: strikes, not spares.
+		string shown = Lane.Ball(ONE, ALL).Replace("wait 11\n", "wait 8.5\nshow OBJ_STRIKE_GUI\nwait 2.5\n");
+		string output = Play.Run("Bowling", Lane.SOLO + Frames(10, Lane.Ball(ONE, ALL)) + Frames(2, shown));
 
 		Scorecard card = Card(1);
+		Assert.Equal(2, output.Split("OBJ_STRIKE_GUI: active=True").Length - 1);
 		Assert.Equal(300, card.Get_Total_Score());
 		for (int frame = 0; frame < 9; frame++) Assert.Equal("X", card.A_TEXT_FRAME_BALL_2_SCORES[frame].text);
 		Assert.Equal("X X X", card.A_TEXT_FRAME_BALL_1_SCORES[9].text + " " + card.A_TEXT_FRAME_BALL_2_SCORES[9].text + " " + card.TEXT_10TH_FRAME_BALL_3.text);
@@ -133,6 +136,7 @@ public class BowlingGameTests
 			new object[] {"", "", 3, 1, 1}, new object[] {"", "Strike", 3, 1, 2}, new object[] {"Strike", "Strike", 3, 1, 3},
 			new object[] {"", "Spare", 3, 1, 2}, new object[] {"Strike", "", 3, 2, 2}, new object[] {"Strike", "Strike", 9, 2, 2},
 			new object[] {"", "Strike", 9, 2, 1}, new object[] {"Strike", "Spare", 9, 3, 1}, new object[] {"Strike", "", 9, 3, 1},
+			new object[] {"Strike", "Strike", 9, 3, 1},
 		};
 		foreach (object[] c in cases)
 		{
