@@ -72,14 +72,16 @@ public class TR_Game : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Two spawn waves per second; the timer text drops by one each full second.
+	/// Two spawn waves per second; the timer text drops by one each full second. A round that has
+	/// ended stops both.
 	/// </summary>
 	public virtual IEnumerator Run_Timer()
 	{
-		while (m_time_limit > 0)
+		while (m_time_limit > 0 && State.game_in_progress)
 		{
 			Spawn_Ducks();
 			yield return new WaitForSeconds(0.5f);
+			if (!State.game_in_progress) break;
 			Spawn_Ducks();
 			yield return new WaitForSeconds(0.5f);
 			m_time_limit = m_time_limit - 1;

@@ -37,6 +37,21 @@ public class TikiRiverTests
 	}
 
 	[Fact]
+	public void A_round_that_runs_out_of_ducks_early_stops_its_clock_and_spawns_no_more()
+	{
+		Play.Run("iPhone", RIVER + "wait 4.2\n");
+		foreach (GameObject go in Engine.objects)
+			if (go.GetComponent<TR_Duck>() != null) go.GetComponent<TR_Duck>().Crash_Into_Gator_Wall();
+		string clock = Text("TEXT_TIMER");
+
+		for (int i = 0; i < 3 / Engine.STEP; i++) Engine.Step();
+
+		Assert.False(State.game_in_progress);
+		Assert.Equal(clock, Text("TEXT_TIMER"));
+		Assert.DoesNotContain(Engine.objects, go => go.GetComponent<TR_Duck>() != null);
+	}
+
+	[Fact]
 	public void The_ducks_of_one_wave_take_different_lanes()
 	{
 		Play.Run("iPhone", RIVER + "wait 0.1\n");
