@@ -123,7 +123,7 @@ public class iPadPlayerButton : MonoBehaviour
 		}
 		else if (this.PLAYER_NUMBER == 4)
 		{
-			float temp_float = Mathf.Clamp(180 + (touch_position.y * 0.234375f), 235, 405);
+			float temp_float = Mathf.Clamp(180 + (touch_position.y * 0.234375f), 235, 305);
 			Vector3 temp_vec = this.TRANS_PLAYER.eulerAngles;
 			temp_vec.y = temp_float;
 			this.TRANS_PLAYER.eulerAngles = temp_vec;

@@ -110,6 +110,17 @@ public class iPadTests
 	}
 
 	[Fact]
+	public void Seat_4_turns_at_most_35_degrees_from_straight_ahead()
+	{
+		Run("");
+		iPadPlayerButton seat = Host.Find("BUTTON_4").GetComponent<iPadPlayerButton>();
+
+		seat.Pushed_Button(new Vector3(512, 768, 0));
+
+		Assert.Equal(305, seat.TRANS_PLAYER.eulerAngles.y, 3);
+	}
+
+	[Fact]
 	public void Every_seat_of_the_team_with_the_highest_total_wins()
 	{
 		Run("tap OBJ_B_VS_GAME\n" + START_VS);
