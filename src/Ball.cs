@@ -24,6 +24,7 @@ public class Ball : MonoBehaviour {
 		RENDERER.enabled = false;
 		RIGIDBODY 	= rigidbody;
 		TRANSFORM 	= transform;
+		m_starting_y_position = TRANSFORM.position.y;
 		State.balls_in_the_game ++;
 
 		int _random_angle = UnityEngine.Random.Range(0, 360);

@@ -23,6 +23,8 @@ public class iPhoneTests
 		Assert.True(Host.Find("OBJ_T_BEST_SOLO_LABEL").transform.localPosition.y > 50);
 		Assert.True(Host.Find("OBJ_T_BEST_VS_CPU_LABEL").transform.localPosition.y > 50);
 		Assert.Equal(-3, Host.Find("TRANS_MAIN_MENU").transform.localPosition.x);
+		// Before play the balls keep the height they were placed at.
+		Assert.Equal(0.5f, Host.Find("BALL_1").transform.position.y);
 
 		output = Run("tap OBJ_B_UPGRADE\n");
 		Assert.Equal(3, Host.Find("TRANS_MAIN_MENU").transform.localPosition.x);
