@@ -429,6 +429,6 @@ public class MainMenu : MonoBehaviour {
 	}
 	
 	public virtual void Button_Cancel(GameObject touched_object){
-		m_original_button_cancelled = true;
+		InputTools.m_original_button_cancelled = true;
 	}
 }

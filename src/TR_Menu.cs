@@ -137,7 +137,7 @@ public class TR_Menu : MonoBehaviour
 
 	public virtual void Button_Down(GameObject touched_object)
 	{
-		m_original_button_cancelled = false;
+		InputTools.m_original_button_cancelled = false;
 	}
 
 	public virtual void Button_Up(GameObject touched_object)
@@ -162,7 +162,7 @@ public class TR_Menu : MonoBehaviour
 
 	public virtual void Button_Cancel(GameObject touched_object)
 	{
-		m_original_button_cancelled = true;
+		InputTools.m_original_button_cancelled = true;
 	}
 
 	public virtual void Main()

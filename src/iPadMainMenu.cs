@@ -590,9 +590,7 @@ public class iPadMainMenu : MonoBehaviour
 
 	public void Button_Cancel(GameObject touched_object)
 	{
-		// Only this class's own flag is set here. The drag logic reads the flag on InputTools, and
-		// only Button_Down writes that one.
-		m_original_button_cancelled = true;
+		InputTools.m_original_button_cancelled = true;
 	}
 
 	public void Button_Down(GameObject touched_object)
