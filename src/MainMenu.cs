@@ -325,6 +325,7 @@ public class MainMenu : MonoBehaviour {
 			RaycastHit hit = new RaycastHit();
 			
 			if(InputTools.Phase_is_Began(t)){
+				InputTools.m_down_button = null;
 				if(Physics.Raycast(interactionRay,out hit,100)){
 					GameObject touched_object = hit.collider.gameObject;
 					InputTools.m_down_button = touched_object;

@@ -964,6 +964,7 @@ public class TB_Game : MonoBehaviour
 		    	// The touched object on press is remembered so that a release counts as a click
 		    	// only over the same object. Dragging off it cancels, and dragging back
 		    	// re-presses.
+		    	m_down_button = null;
 		    	if (Physics.Raycast(ray, out hit, 100))
 		    	{			    		
 			    	var touch_obj = hit.collider.gameObject;

@@ -63,6 +63,7 @@ public class TB_MainMenu : MonoBehaviour
 
             if( InputTools.Phase_is_Began( touch ) )
             {
+                m_down_button = null;
                 if( Physics.Raycast( ray_from_touch, out hit, 100 ) )
                 {
                     GameObject hit_obj_go = hit.collider.gameObject;

@@ -44,6 +44,7 @@ public class TB_Post_Game_Menu : MonoBehaviour
 
             if( InputTools.Phase_is_Began( touch ) )
             {
+                m_down_button = null;
                 if( Physics.Raycast( ray_from_touch, out hit, 100 ) )
                 {
                     GameObject hit_obj_go = hit.collider.gameObject;

@@ -79,6 +79,7 @@ public class TR_Menu : MonoBehaviour
 			RaycastHit hit = default(RaycastHit);
 			if (InputTools.Phase_is_Began(t))
 			{
+				InputTools.m_down_button = null;
 				if (Physics.Raycast(ray, out hit, 100))
 				{
 					GameObject down_button;

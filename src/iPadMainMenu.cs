@@ -540,6 +540,7 @@ public class iPadMainMenu : MonoBehaviour
 		RaycastHit hitInfo = default(RaycastHit);
 		if (InputTools.Phase_is_Began(touch))
 		{
+			InputTools.m_down_button = null;
 			if (Physics.Raycast(ray, out hitInfo, 100f))
 			{
 				GameObject gameObject = hitInfo.collider.gameObject;
