@@ -25,13 +25,11 @@ public class CrocHead : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider other_collider)
 	{
-		GameObject other = ((Component)other_collider).gameObject;
-		Ball ball_script = ((Ball)other.GetComponent(typeof(Ball)));
-		bool temp_bool = ball_script != null;
-		if (temp_bool)
+		GameObject other = other_collider.gameObject;
+		Ball ball_script = (Ball)other.GetComponent(typeof(Ball));
+		if (ball_script != null)
 		{
-			bool temp2_bool = this.S_PLAYER_BUTTON.m_munching;
-			if (temp2_bool)
+			if (this.S_PLAYER_BUTTON.m_munching)
 			{
 				// m_destroyed guards against one ball being counted twice when Enter and Stay both
 				// fire on the same frame.
@@ -42,7 +40,7 @@ public class CrocHead : MonoBehaviour
 				else
 				{
 					ball_script.m_destroyed = true;
-					State.balls_in_the_game = checked(State.balls_in_the_game - 1);
+					State.balls_in_the_game--;
 					Object.Destroy(other);
 					State.sound_script.play_character_sfx("chomp");
 					if (State.game_mode == 2 || State.game_mode == 3)
@@ -57,39 +55,34 @@ public class CrocHead : MonoBehaviour
 			}
 			else
 			{
-				float temp3_float = Time.time;
-				float temp_float = temp3_float - this.m_last_time_hit_duck;
 				// A closed head bounces the ball back 1% faster, at most once every 0.2 s, so an
 				// overlapping contact does not reverse it again straight away.
-				if (temp_float > 0.200000f)
+				if (Time.time - this.m_last_time_hit_duck > 0.2f)
 				{
 					this.m_last_time_hit_duck = Time.time;
-					((Component)ball_script).rigidbody.velocity = ((Component)ball_script).rigidbody.velocity * -1.010000f;
+					ball_script.rigidbody.velocity = ball_script.rigidbody.velocity * -1.01f;
 				}
 				return;
 			}
 			return;
 		}
-		TR_Duck duck_script = ((TR_Duck)other.GetComponent(typeof(TR_Duck)));
-		bool temp4_bool = duck_script != null;
-		if (temp4_bool)
+		TR_Duck duck_script = (TR_Duck)other.GetComponent(typeof(TR_Duck));
+		if (duck_script != null)
 		{
-			bool temp5_bool = !this.S_PLAYER_BUTTON.m_munching;
-			if (temp5_bool)
+			if (!this.S_PLAYER_BUTTON.m_munching)
 			{
 				return;
 			}
 			else
 			{
-				bool temp6_bool = duck_script.m_destroyed;
-				if (temp6_bool)
+				if (duck_script.m_destroyed)
 				{
 					return;
 				}
 				else
 				{
 					duck_script.m_destroyed = true;
-					State.balls_in_the_game = checked(State.balls_in_the_game - 1);
+					State.balls_in_the_game--;
 					Object.Destroy(other);
 					State.sound_script.play_character_sfx("chomp");
 					State.TR_game_script.Add_Score(duck_script.m_duck_color);
@@ -106,27 +99,24 @@ public class CrocHead : MonoBehaviour
 	/// </summary>
 	public virtual void OnTriggerStay(Collider other_collider)
 	{
-		bool temp = !this.S_PLAYER_BUTTON.m_munching;
-		if (temp)
+		if (!this.S_PLAYER_BUTTON.m_munching)
 		{
 			return;
 		}
 		else
 		{
-			GameObject other = ((Component)other_collider).gameObject;
-			Ball ball_script = ((Ball)other.GetComponent(typeof(Ball)));
-			bool temp2_bool = ball_script != null;
-			if (temp2_bool)
+			GameObject other = other_collider.gameObject;
+			Ball ball_script = (Ball)other.GetComponent(typeof(Ball));
+			if (ball_script != null)
 			{
-				bool temp3_bool = ball_script.m_destroyed;
-				if (temp3_bool)
+				if (ball_script.m_destroyed)
 				{
 					return;
 				}
 				else
 				{
 					ball_script.m_destroyed = true;
-					State.balls_in_the_game = checked(State.balls_in_the_game - 1);
+					State.balls_in_the_game--;
 					Object.Destroy(other);
 					State.sound_script.play_character_sfx("chomp");
 					if (State.game_mode == 2 || State.game_mode == 3)

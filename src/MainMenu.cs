@@ -68,8 +68,8 @@ public class MainMenu : MonoBehaviour {
 	float GAME_STARTING_CAM_MOVE_SPEED = 0.6f;
 	
 	bool m_moving_camera_at_start = false;
-	float m_final_cameara_position_x = 0;
-	float m_final_cameara_angle_x = 0;
+	float m_final_camera_position_x = 0;
+	float m_final_camera_angle_x = 0;
 	Vector3 m_final_cam_start_position;
 	Vector3 m_final_cam_start_angles;
 	

@@ -8,7 +8,7 @@ public class TBState : MonoBehaviour
 	public static TB_Game tb_game_script;
 	public static TB_Gator left_gator_script;
 	public static TB_Gator right_gator_script;
-	public static TB_Selection_Screen TB_selction_screen_script;
+	public static TB_Selection_Screen TB_selection_screen_script;
 	public static Tiki_Pins tiki_pins_script;
 	public static TB_Sound sound_script;
 	public static string game_type = string.Empty;

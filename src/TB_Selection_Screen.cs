@@ -69,7 +69,7 @@ public class TB_Selection_Screen : MonoBehaviour
 
 	public GameObject OBJ_B_SPIN_RIGHT;
 
-	private int m_drection_click_count;
+	private int m_direction_click_count;
 
 	private float DEGREES_BETWEEN_SELECTIONS = 72f;
 
@@ -89,17 +89,14 @@ public class TB_Selection_Screen : MonoBehaviour
 	{
 		if (State.full_version != 0)
 		{
-			int num = default(int);
-			float num2 = PLAYER_TEXT_TEXTURE.transform.localPosition.y + 0.16f;
 			Vector3 localPosition = PLAYER_TEXT_TEXTURE.transform.localPosition;
-			float num3 = (localPosition.y = num2);
-			Vector3 vector2 = (PLAYER_TEXT_TEXTURE.transform.localPosition = localPosition);
-			for (num = 0; num < A_PLAYER_NUMBERS.Length; num++)
+			localPosition.y += 0.16f;
+			PLAYER_TEXT_TEXTURE.transform.localPosition = localPosition;
+			for (int i = 0; i < A_PLAYER_NUMBERS.Length; i++)
 			{
-				float num4 = A_PLAYER_NUMBERS[num].transform.localPosition.y + 0.16f;
-				Vector3 localPosition2 = A_PLAYER_NUMBERS[num].transform.localPosition;
-				float num5 = (localPosition2.y = num4);
-				Vector3 vector3 = (A_PLAYER_NUMBERS[num].transform.localPosition = localPosition2);
+				Vector3 localPosition2 = A_PLAYER_NUMBERS[i].transform.localPosition;
+				localPosition2.y += 0.16f;
+				A_PLAYER_NUMBERS[i].transform.localPosition = localPosition2;
 			}
 		}
 	}
@@ -110,7 +107,7 @@ public class TB_Selection_Screen : MonoBehaviour
 	/// </summary>
 	public virtual void Awake()
 	{
-		TBState.TB_selction_screen_script = this;
+		TBState.TB_selection_screen_script = this;
 		TRANS_CAMERA = Camera.main.transform;
 		base.enabled = false;
 		// The spinner pose is captured before anything can move it, so Start_Game can put it back.
@@ -147,12 +144,10 @@ public class TB_Selection_Screen : MonoBehaviour
 	/// </summary>
 	public virtual void Create_Characters()
 	{
-		int num = default(int);
-		GameObject gameObject = default(GameObject);
-		for (num = 0; num < A_CHAR_PREFABS.Length; num++)
+		for (int i = 0; i < A_CHAR_PREFABS.Length; i++)
 		{
-			gameObject = (GameObject)Instantiate(A_CHAR_PREFABS[num], A_CHAR_SPAWNS[num].position, A_CHAR_SPAWNS[num].rotation);
-			gameObject.transform.parent = A_CHAR_SPAWNS[num];
+			GameObject gameObject = (GameObject)Instantiate(A_CHAR_PREFABS[i], A_CHAR_SPAWNS[i].position, A_CHAR_SPAWNS[i].rotation);
+			gameObject.transform.parent = A_CHAR_SPAWNS[i];
 			a_characters.Push(gameObject);
 		}
 	}
@@ -163,11 +158,9 @@ public class TB_Selection_Screen : MonoBehaviour
 	/// </summary>
 	public virtual void Create_Balls()
 	{
-		int num = default(int);
-		GameObject gameObject = default(GameObject);
-		for (num = 0; num < A_BALL_PREFABS.Length; num++)
+		for (int i = 0; i < A_BALL_PREFABS.Length; i++)
 		{
-			gameObject = (GameObject)Instantiate(A_BALL_PREFABS[num], A_BALL_SPAWNS[num].position, A_BALL_SPAWNS[num].rotation);
+			GameObject gameObject = (GameObject)Instantiate(A_BALL_PREFABS[i], A_BALL_SPAWNS[i].position, A_BALL_SPAWNS[i].rotation);
 			a_balls.Push(gameObject);
 		}
 	}
@@ -193,29 +186,25 @@ public class TB_Selection_Screen : MonoBehaviour
 	/// </summary>
 	public virtual void Start_Game()
 	{
-		GameObject gameObject = default(GameObject);
 		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(a_characters);
-		TB_Character tB_Character = default(TB_Character);
 		while (enumerator.MoveNext())
 		{
-			gameObject = (GameObject)RuntimeServices.Coerce(enumerator.Current, typeof(GameObject));
-			tB_Character = (TB_Character)gameObject.GetComponent(typeof(TB_Character));
+			GameObject gameObject = (GameObject)RuntimeServices.Coerce(enumerator.Current, typeof(GameObject));
+			TB_Character character = (TB_Character)gameObject.GetComponent(typeof(TB_Character));
 			UnityRuntimeServices.Update(enumerator, gameObject);
-			if (!tB_Character.Character_Is_Taken())
+			if (!character.Character_Is_Taken())
 			{
 				UnityEngine.Object.Destroy(gameObject);
 				UnityRuntimeServices.Update(enumerator, gameObject);
 			}
 		}
-		GameObject gameObject2 = default(GameObject);
 		IEnumerator enumerator2 = UnityRuntimeServices.GetEnumerator(a_balls);
-		TB_Ball tB_Ball = default(TB_Ball);
 		while (enumerator2.MoveNext())
 		{
-			gameObject2 = (GameObject)RuntimeServices.Coerce(enumerator2.Current, typeof(GameObject));
-			tB_Ball = (TB_Ball)gameObject2.GetComponent(typeof(TB_Ball));
+			GameObject gameObject2 = (GameObject)RuntimeServices.Coerce(enumerator2.Current, typeof(GameObject));
+			TB_Ball ball = (TB_Ball)gameObject2.GetComponent(typeof(TB_Ball));
 			UnityRuntimeServices.Update(enumerator2, gameObject2);
-			if (!tB_Ball.Ball_Is_Taken())
+			if (!ball.Ball_Is_Taken())
 			{
 				UnityEngine.Object.Destroy(gameObject2);
 				UnityRuntimeServices.Update(enumerator2, gameObject2);
@@ -280,22 +269,21 @@ public class TB_Selection_Screen : MonoBehaviour
 		GameObject gameObject2 = (GameObject)RuntimeServices.Coerce(TBState.a_player_balls[m_current_player_index], typeof(GameObject));
 		gameObject.transform.position = TBState.tb_game_script.A_PLAYER_WAIT_LOCATIONS[m_current_player_index].position;
 		gameObject.transform.rotation = TBState.tb_game_script.A_PLAYER_WAIT_LOCATIONS[m_current_player_index].rotation;
-		TB_Ball tB_Ball = (TB_Ball)gameObject2.GetComponent(typeof(TB_Ball));
-		tB_Ball.Assign_Ball_To_Character(gameObject);
+		TB_Ball ball = (TB_Ball)gameObject2.GetComponent(typeof(TB_Ball));
+		ball.Assign_Ball_To_Character(gameObject);
 		// Raising the ball marker by 30 moves it out of view for the next player.
-		float num = ((Component)TRANS_FX_SELECTED_BALL).transform.position.y + 30f;
-		Vector3 position = ((Component)TRANS_FX_SELECTED_BALL).transform.position;
-		float num2 = (position.y = num);
-		Vector3 vector2 = (((Component)TRANS_FX_SELECTED_BALL).transform.position = position);
+		Vector3 position = TRANS_FX_SELECTED_BALL.position;
+		position.y += 30f;
+		TRANS_FX_SELECTED_BALL.position = position;
 		gameObject.transform.parent = null;
-		TB_Character tB_Character = (TB_Character)gameObject.GetComponent(typeof(TB_Character));
-		tB_Character.Set_Character_As_Taken();
-		TB_Player tB_Player = (TB_Player)gameObject.GetComponent(typeof(TB_Player));
-		tB_Player.Set_Waiting_Position();
-		tB_Character.S_BALL = tB_Ball;
-		tB_Character.Idle();
-		tB_Player.S_BALL = tB_Ball;
-		tB_Player.S_CHARACTER = tB_Character;
+		TB_Character character = (TB_Character)gameObject.GetComponent(typeof(TB_Character));
+		character.Set_Character_As_Taken();
+		TB_Player player = (TB_Player)gameObject.GetComponent(typeof(TB_Player));
+		player.Set_Waiting_Position();
+		character.S_BALL = ball;
+		character.Idle();
+		player.S_BALL = ball;
+		player.S_CHARACTER = character;
 		// In vs_cpu the last human triggers the CPU pick, which raises the index past the human
 		// count and re-enters here, then reaches Start_Game through the equality branch.
 		if (TBState.game_type == "vs_cpu")
@@ -330,26 +318,26 @@ public class TB_Selection_Screen : MonoBehaviour
 	public virtual void Select_CPU_Character_And_Ball()
 	{
 		m_current_player_index++;
-		int num = 0;
-		int num2 = 0;
-		bool flag = false;
-		while (!flag)
+		int character_index = 0;
+		int ball_index = 0;
+		bool character_chosen = false;
+		while (!character_chosen)
 		{
-			num = UnityEngine.Random.Range(0, a_characters.length);
-			if (!RuntimeServices.EqualityOperator(TBState.a_player_characters[0], a_characters[num]))
+			character_index = UnityEngine.Random.Range(0, a_characters.length);
+			if (!RuntimeServices.EqualityOperator(TBState.a_player_characters[0], a_characters[character_index]))
 			{
-				TBState.a_player_characters.Push(a_characters[num]);
-				flag = true;
+				TBState.a_player_characters.Push(a_characters[character_index]);
+				character_chosen = true;
 			}
 		}
-		bool flag2 = false;
-		while (!flag2)
+		bool ball_chosen = false;
+		while (!ball_chosen)
 		{
-			num2 = UnityEngine.Random.Range(0, a_balls.length);
-			if (!RuntimeServices.EqualityOperator(TBState.a_player_balls[0], a_balls[num2]))
+			ball_index = UnityEngine.Random.Range(0, a_balls.length);
+			if (!RuntimeServices.EqualityOperator(TBState.a_player_balls[0], a_balls[ball_index]))
 			{
-				TBState.a_player_balls.Push(a_balls[num2]);
-				flag2 = true;
+				TBState.a_player_balls.Push(a_balls[ball_index]);
+				ball_chosen = true;
 			}
 		}
 		Done_Selecting_For_This_Player();
@@ -441,16 +429,10 @@ public class TB_Selection_Screen : MonoBehaviour
 		{
 			return;
 		}
-		var val = default(Vector2);
 		Touch theTouch = default(Touch);
-		if (InputTools.is_using_mouse)
-		{
-			val = Input.mousePosition;
-		}
-		else
+		if (!InputTools.is_using_mouse)
 		{
 			theTouch = Input.GetTouch(0);
-			val = theTouch.position;
 		}
 		// The press itself is ignored; selection acts only on release.
 		if (InputTools.Phase_is_Began(theTouch))
@@ -464,8 +446,7 @@ public class TB_Selection_Screen : MonoBehaviour
 			// Only colliders within 100 units of the camera can be picked.
 			if (Physics.Raycast(ray, out hitInfo, 100f))
 			{
-				GameObject gameObject = ((Component)hitInfo.collider).gameObject;
-				Button_Up(gameObject);
+				Button_Up(hitInfo.collider.gameObject);
 			}
 		}
 	}
@@ -480,42 +461,39 @@ public class TB_Selection_Screen : MonoBehaviour
 		{
 			return;
 		}
-		float deltaTime = Time.deltaTime;
-		float num = deltaTime * ROTATION_SPEED;
-		if (!(m_degrees_to_rotate <= 0f))
+		float step = Time.deltaTime * ROTATION_SPEED;
+		if (m_degrees_to_rotate > 0f)
 		{
-			if (!(m_degrees_rotated + num < m_degrees_to_rotate))
+			if (m_degrees_rotated + step >= m_degrees_to_rotate)
 			{
-				float num2 = Nearest_Legit_Carousel_Angle();
-				float b = num2;
+				float angle = Nearest_Legit_Carousel_Angle();
 				Vector3 eulerAngles = TRANS_CAROUSEL.eulerAngles;
-				float num3 = (eulerAngles.y = b);
-				Vector3 vector2 = (TRANS_CAROUSEL.eulerAngles = eulerAngles);
-				Select_Character(num2);
+				eulerAngles.y = angle;
+				TRANS_CAROUSEL.eulerAngles = eulerAngles;
+				Select_Character(angle);
 				m_degrees_to_rotate = 0f;
 				m_degrees_rotated = 0f;
 				return;
 			}
-			m_degrees_rotated += num;
+			m_degrees_rotated += step;
 		}
-		else if (!(m_degrees_to_rotate >= 0f))
+		else if (m_degrees_to_rotate < 0f)
 		{
-			num *= -1f;
-			if (!(m_degrees_rotated + num > m_degrees_to_rotate))
+			step *= -1f;
+			if (m_degrees_rotated + step <= m_degrees_to_rotate)
 			{
-				float num4 = Nearest_Legit_Carousel_Angle();
-				float b2 = num4;
-				Vector3 eulerAngles2 = TRANS_CAROUSEL.eulerAngles;
-				float num5 = (eulerAngles2.y = b2);
-				Vector3 vector3 = (TRANS_CAROUSEL.eulerAngles = eulerAngles2);
-				Select_Character(num4);
+				float angle = Nearest_Legit_Carousel_Angle();
+				Vector3 eulerAngles = TRANS_CAROUSEL.eulerAngles;
+				eulerAngles.y = angle;
+				TRANS_CAROUSEL.eulerAngles = eulerAngles;
+				Select_Character(angle);
 				m_degrees_to_rotate = 0f;
 				m_degrees_rotated = 0f;
 				return;
 			}
-			m_degrees_rotated += num;
+			m_degrees_rotated += step;
 		}
-		TRANS_CAROUSEL.Rotate(0f, num, 0f);
+		TRANS_CAROUSEL.Rotate(0f, step, 0f);
 	}
 
 	/// <summary>
@@ -524,23 +502,23 @@ public class TB_Selection_Screen : MonoBehaviour
 	/// </summary>
 	public virtual float Nearest_Legit_Carousel_Angle()
 	{
-		float b = TRANS_CAROUSEL.eulerAngles.y;
-		float num = DEGREES_BETWEEN_SELECTIONS;
-		while (num < 360f)
+		float yaw = TRANS_CAROUSEL.eulerAngles.y;
+		float slot_angle = DEGREES_BETWEEN_SELECTIONS;
+		while (slot_angle < 360f)
 		{
-			if (Mathf.Abs(num - b) <= DEGREES_BETWEEN_SELECTIONS * 0.51f)
+			if (Mathf.Abs(slot_angle - yaw) <= DEGREES_BETWEEN_SELECTIONS * 0.51f)
 			{
-				return num;
+				return slot_angle;
 			}
-			if (Mathf.Abs(num - (b + 360f)) <= DEGREES_BETWEEN_SELECTIONS * 0.51f)
+			if (Mathf.Abs(slot_angle - (yaw + 360f)) <= DEGREES_BETWEEN_SELECTIONS * 0.51f)
 			{
-				return num;
+				return slot_angle;
 			}
-			if (Mathf.Abs(num - (b - 360f)) <= DEGREES_BETWEEN_SELECTIONS * 0.51f)
+			if (Mathf.Abs(slot_angle - (yaw - 360f)) <= DEGREES_BETWEEN_SELECTIONS * 0.51f)
 			{
-				return num;
+				return slot_angle;
 			}
-			num += DEGREES_BETWEEN_SELECTIONS;
+			slot_angle += DEGREES_BETWEEN_SELECTIONS;
 		}
 		return 0f;
 	}
@@ -549,30 +527,29 @@ public class TB_Selection_Screen : MonoBehaviour
 	{
 		// The +1 guards against float error just below a multiple; e.g. 143.9 gives (144.9)/72 =
 		// 2. Angles 0..288 map to indices 0..4, so five characters are expected.
-		int num = (int)((carousel_angle + 1f) / DEGREES_BETWEEN_SELECTIONS);
-		GameObject gameObject = (GameObject)RuntimeServices.Coerce(a_characters[num], typeof(GameObject));
-		TB_Character tB_Character = (TB_Character)gameObject.GetComponent(typeof(TB_Character));
-		if (tB_Character.Character_Is_Taken())
+		int character_index = (int)((carousel_angle + 1f) / DEGREES_BETWEEN_SELECTIONS);
+		GameObject gameObject = (GameObject)RuntimeServices.Coerce(a_characters[character_index], typeof(GameObject));
+		TB_Character character = (TB_Character)gameObject.GetComponent(typeof(TB_Character));
+		if (character.Character_Is_Taken())
 		{
 			// A taken character is not selectable; the marker is lifted to y 30 to hide it.
-			int num2 = 30;
 			Vector3 position = TRANS_FX_SELECTED_CHAR.position;
-			float num3 = (position.y = num2);
-			Vector3 vector2 = (TRANS_FX_SELECTED_CHAR.position = position);
+			position.y = 30f;
+			TRANS_FX_SELECTED_CHAR.position = position;
 			return;
 		}
-		tB_Character.Cheer();
+		character.Cheer();
 		// The previously chosen character stops cheering before it is replaced.
 		if (Player_Did_Select_Character())
 		{
 			GameObject gameObject2 = (GameObject)RuntimeServices.Coerce(TBState.a_player_characters[m_current_player_index], typeof(GameObject));
-			TB_Character tB_Character2 = (TB_Character)gameObject2.GetComponent(typeof(TB_Character));
-			tB_Character2.Idle();
-			TBState.a_player_characters[m_current_player_index] = a_characters[num];
+			TB_Character previous_character = (TB_Character)gameObject2.GetComponent(typeof(TB_Character));
+			previous_character.Idle();
+			TBState.a_player_characters[m_current_player_index] = a_characters[character_index];
 		}
 		else
 		{
-			TBState.a_player_characters.Push(a_characters[num]);
+			TBState.a_player_characters.Push(a_characters[character_index]);
 		}
 		TRANS_FX_SELECTED_CHAR.position = ACTIVE_SELECTED_CHAR_POS;
 	}

@@ -34,28 +34,26 @@ public class Tiki_Pins : MonoBehaviour
 	/// </summary>
 	public virtual void Remove_Down_Pins()
 	{
-		int num = default(int);
-		for (num = 0; num < A_PIN_TRANSFORMS.Length; num++)
+		for (int i = 0; i < A_PIN_TRANSFORMS.Length; i++)
 		{
-			if (!Is_Standing(A_PIN_TRANSFORMS[num]))
+			if (!Is_Standing(A_PIN_TRANSFORMS[i]))
 			{
-				((Component)A_PIN_TRANSFORMS[num]).gameObject.active = false;
+				A_PIN_TRANSFORMS[i].gameObject.active = false;
 			}
 		}
 	}
 
 	public virtual int Get_Number_Of_Pins_Down()
 	{
-		int num = 0;
-		int num2 = default(int);
-		for (num2 = 0; num2 < A_PIN_TRANSFORMS.Length; num2++)
+		int pins_down = 0;
+		for (int i = 0; i < A_PIN_TRANSFORMS.Length; i++)
 		{
-			if (!Is_Standing(A_PIN_TRANSFORMS[num2]))
+			if (!Is_Standing(A_PIN_TRANSFORMS[i]))
 			{
-				num++;
+				pins_down++;
 			}
 		}
-		return num;
+		return pins_down;
 	}
 
 	/// <summary>
@@ -64,16 +62,7 @@ public class Tiki_Pins : MonoBehaviour
 	/// </summary>
 	public virtual bool Is_Standing(Transform pin_transform)
 	{
-		int num;
-		if ((pin_transform.localEulerAngles.x < 5f || !(pin_transform.localEulerAngles.x <= 355f)) && (pin_transform.localEulerAngles.z < 5f || !(pin_transform.localEulerAngles.z <= 355f)))
-		{
-			num = 1;
-		}
-		else
-		{
-			num = 0;
-		}
-		return num != 0;
+		return (pin_transform.localEulerAngles.x < 5f || pin_transform.localEulerAngles.x > 355f) && (pin_transform.localEulerAngles.z < 5f || pin_transform.localEulerAngles.z > 355f);
 	}
 
 	public virtual void Update()

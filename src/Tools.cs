@@ -40,21 +40,21 @@ public class GenTools : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Inserts a comma every three digits from the right; num3 counts commas already added.
+	/// Inserts a comma every three digits from the right; commas_added counts commas already added.
 	/// Example: 1234567 gives 1,234,567.
 	/// </summary>
 	public static string Add_Commas_To_Number(int amount)
 	{
 		string text = amount.ToString();
-		int num = text.Length;
-		int num2 = 3;
-		int num3 = 0;
-		while (num > num2)
+		int digit_count = text.Length;
+		int digits_before_comma = 3;
+		int commas_added = 0;
+		while (digit_count > digits_before_comma)
 		{
-			int num4 = (num2 + num3);
-			text = text.Substring(0, text.Length - num4) + "," + text.Substring(text.Length - num4, num4);
-			num2 += 3;
-			num3++;
+			int tail_length = digits_before_comma + commas_added;
+			text = text.Substring(0, text.Length - tail_length) + "," + text.Substring(text.Length - tail_length, tail_length);
+			digits_before_comma += 3;
+			commas_added++;
 		}
 		return text;
 	}
@@ -73,9 +73,9 @@ public class GenTools : MonoBehaviour
 		}
 		else
 		{
-			int num = (int)(amount * 100f);
-			string text = num.ToString();
-			result = ((num >= 100) ? (text.Substring(0, text.Length - 2) + "." + text.Substring(text.Length - 2, 2)) : ((num >= 10) ? ("." + text) : (".0" + text)));
+			int hundredths = (int)(amount * 100f);
+			string text = hundredths.ToString();
+			result = ((hundredths >= 100) ? (text.Substring(0, text.Length - 2) + "." + text.Substring(text.Length - 2, 2)) : ((hundredths >= 10) ? ("." + text) : (".0" + text)));
 		}
 		return result;
 	}
@@ -86,9 +86,9 @@ public class GenTools : MonoBehaviour
 	/// </summary>
 	public static int Get_Device_Generation()
 	{
-		iPhoneGeneration val = iPhoneSettings.generation;
+		iPhoneGeneration generation = iPhoneSettings.generation;
 		int result;
-		if (val == iPhoneGeneration.iPhone3GS || val == iPhoneGeneration.iPodTouch3Gen)
+		if (generation == iPhoneGeneration.iPhone3GS || generation == iPhoneGeneration.iPodTouch3Gen)
 		{
 			result = 3;
 		}

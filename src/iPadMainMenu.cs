@@ -115,9 +115,9 @@ public class iPadMainMenu : MonoBehaviour
 
 	private bool m_moving_camera_at_start_new_rotation;
 
-	private float m_final_cameara_position_x;
+	private float m_final_camera_position_x;
 
-	private float m_final_cameara_angle_x;
+	private float m_final_camera_angle_x;
 
 	private Vector3 m_final_cam_start_position;
 
@@ -129,21 +129,17 @@ public class iPadMainMenu : MonoBehaviour
 	{
 		// ads_enabled indexes every ADS_* table, so it must be 0 or 1; each table holds the no-ads
 		// value first and the ads value second.
-		float z = ADS_SOLO_TIMER_Y[ads_enabled];
 		Vector3 localPosition = State.ipad_game_script.TEXT_SINGLE_PLAYER_TIMER.transform.localPosition;
-		localPosition.y = z;
+		localPosition.y = ADS_SOLO_TIMER_Y[ads_enabled];
 		State.ipad_game_script.TEXT_SINGLE_PLAYER_TIMER.transform.localPosition = localPosition;
-		float z2 = ADS_BEST_SOLO_VALUE_Y[ads_enabled];
 		Vector3 localPosition2 = TEXT_BEST_SOLO_TIME.transform.localPosition;
-		localPosition2.y = z2;
+		localPosition2.y = ADS_BEST_SOLO_VALUE_Y[ads_enabled];
 		TEXT_BEST_SOLO_TIME.transform.localPosition = localPosition2;
-		float z3 = ADS_BEST_SOLO_LABEL_Y[ads_enabled];
 		Vector3 localPosition3 = OBJ_T_BEST_SOLO_LABEL.transform.localPosition;
-		localPosition3.y = z3;
+		localPosition3.y = ADS_BEST_SOLO_LABEL_Y[ads_enabled];
 		OBJ_T_BEST_SOLO_LABEL.transform.localPosition = localPosition3;
-		float z4 = ADS_MAIN_MENU_Y[ads_enabled];
 		Vector3 localPosition4 = TRANS_MAIN_MENU.localPosition;
-		localPosition4.y = z4;
+		localPosition4.y = ADS_MAIN_MENU_Y[ads_enabled];
 		TRANS_MAIN_MENU.localPosition = localPosition4;
 		// Setup_Vs_Mode reads this value later, so Ads_Setup has to run before any vs setup.
 		State.two_player_camera_position = ADS_TWO_P_CAMERA_POSITION[ads_enabled];
@@ -155,9 +151,8 @@ public class iPadMainMenu : MonoBehaviour
 		int ads_enabled = 0;
 		// Hard-coded to 0, so the no-ads layout is always used.
 		Ads_Setup(ads_enabled);
-		int x = 0;
 		Vector3 localPosition = transform.localPosition;
-		localPosition.x = x;
+		localPosition.x = 0f;
 		transform.localPosition = localPosition;
 		m_selected_mode_object = OBJ_B_SOLO_GAME;
 		// Solo is the default, so the camera speeds and final pose are valid even if the player
@@ -186,11 +181,11 @@ public class iPadMainMenu : MonoBehaviour
 			Start_Game_Button();
 			// Duck win icons survive a play-again, because Play_Again does not call
 			// Reset_Duck_Win_Icons. They are redrawn here, numbered from 1.
-			for (int num = 0; num < State.ipad_game_script.A_SCOREBOARD_SCRIPTS.Length; num = checked(num + 1))
+			for (int i = 0; i < State.ipad_game_script.A_SCOREBOARD_SCRIPTS.Length; i++)
 			{
-				for (int num2 = 0; num2 < State.duck_win_icons_per_player[num]; num2 = checked(num2 + 1))
+				for (int j = 0; j < State.duck_win_icons_per_player[i]; j++)
 				{
-					State.ipad_game_script.A_SCOREBOARD_SCRIPTS[num].Add_Duck_Win_Icon(checked(num2 + 1));
+					State.ipad_game_script.A_SCOREBOARD_SCRIPTS[i].Add_Duck_Win_Icon(j + 1);
 				}
 			}
 		}
@@ -207,12 +202,12 @@ public class iPadMainMenu : MonoBehaviour
 	{
 		// 12000 puts these menu materials far past the default queues, so they draw after the
 		// scene geometry.
-		int num = 12000;
-		OBJ_B_SOLO_GAME.renderer.material.renderQueue = num;
-		OBJ_B_VS_GAME.renderer.material.renderQueue = num;
-		TEXT_BEST_SOLO_TIME.renderer.material.renderQueue = num;
-		OBJ_T_PLAY_AGAIN.renderer.material.renderQueue = num;
-		OBJ_T_BEST_SOLO_LABEL.renderer.material.renderQueue = num;
+		int render_queue = 12000;
+		OBJ_B_SOLO_GAME.renderer.material.renderQueue = render_queue;
+		OBJ_B_VS_GAME.renderer.material.renderQueue = render_queue;
+		TEXT_BEST_SOLO_TIME.renderer.material.renderQueue = render_queue;
+		OBJ_T_PLAY_AGAIN.renderer.material.renderQueue = render_queue;
+		OBJ_T_BEST_SOLO_LABEL.renderer.material.renderQueue = render_queue;
 	}
 
 	public void Setup_Solo_Mode()
@@ -233,14 +228,12 @@ public class iPadMainMenu : MonoBehaviour
 	public IEnumerator Setup_Vs_Mode()
 	{
 		State.game_mode = 2;
-		int x = 0;
 		Vector3 localPosition = TRANS_VS_MODE_MENU.localPosition;
-		localPosition.x = x;
+		localPosition.x = 0f;
 		TRANS_VS_MODE_MENU.localPosition = localPosition;
 		// x = 50 moves the main menu off screen while the vs panel sits at x = 0.
-		int z = 50;
 		Vector3 localPosition2 = TRANS_MAIN_MENU.localPosition;
-		localPosition2.x = z;
+		localPosition2.x = 50f;
 		TRANS_MAIN_MENU.localPosition = localPosition2;
 		S_PLAYER_1_SETUP.Setup_Vs_Mode();
 		S_PLAYER_2_SETUP.Setup_Vs_Mode();
@@ -267,9 +260,9 @@ public class iPadMainMenu : MonoBehaviour
 		// The game counts as all-CPU unless some slot is a human (1) with a non-zero team. A team
 		// of 0 means the slot is not playing.
 		State.all_cpu_game = true;
-		for (int num = 0; num < State.ipad_cpu_or_player.Length; num = checked(num + 1))
+		for (int i = 0; i < State.ipad_cpu_or_player.Length; i++)
 		{
-			if (State.ipad_cpu_or_player[num] == 1 && State.ipad_player_team_numbers[num] != 0)
+			if (State.ipad_cpu_or_player[i] == 1 && State.ipad_player_team_numbers[i] != 0)
 			{
 				State.all_cpu_game = false;
 				break;
@@ -314,13 +307,11 @@ public class iPadMainMenu : MonoBehaviour
 		TRANS_CAMERA.position = ROUND_STARTING_CAMERA_POS;
 		TRANS_CAMERA.eulerAngles = ROUND_STARTING_CAMERA_ANGLES;
 		// x = 100 moves both menus off screen while the round plays.
-		int x = 100;
 		Vector3 position = TRANS_MAIN_MENU.position;
-		position.x = x;
+		position.x = 100f;
 		TRANS_MAIN_MENU.position = position;
-		int x2 = 100;
 		Vector3 localPosition = TRANS_VS_MODE_MENU.localPosition;
-		localPosition.x = x2;
+		localPosition.x = 100f;
 		TRANS_VS_MODE_MENU.localPosition = localPosition;
 		State.ipad_game_script.StartCoroutine_Auto(State.ipad_game_script.Start_Game());
 		m_spinning_camera_in_menu = false;
@@ -375,30 +366,24 @@ public class iPadMainMenu : MonoBehaviour
 		}
 		if (touched_object == OBJ_B_BACK_TO_MAIN_FROM_VS_SETUP)
 		{
-			int x = 0;
 			Vector3 localPosition = TRANS_MAIN_MENU.localPosition;
-			localPosition.x = x;
+			localPosition.x = 0f;
 			TRANS_MAIN_MENU.localPosition = localPosition;
-			int x2 = 50;
 			Vector3 localPosition2 = TRANS_VS_MODE_MENU.localPosition;
-			localPosition2.x = x2;
+			localPosition2.x = 50f;
 			TRANS_VS_MODE_MENU.localPosition = localPosition2;
 			return;
 		}
 		if (touched_object == OBJ_B_START_GAME_IN_VS_SETUP)
 		{
-			int num = 0;
-			int[] ipad_player_team_numbers = State.ipad_player_team_numbers;
-			int length = ipad_player_team_numbers.Length;
-			while (num < length)
+			foreach (int team_number in State.ipad_player_team_numbers)
 			{
 				// A vs game starts only if at least one slot has a non-zero team.
-				if (ipad_player_team_numbers[num] != 0)
+				if (team_number != 0)
 				{
 					Start_Game_Button();
 					break;
 				}
-				num = checked(num + 1);
 			}
 			return;
 		}
@@ -432,9 +417,8 @@ public class iPadMainMenu : MonoBehaviour
 		if (touched_object == OBJ_B_UPGRADE)
 		{
 			// x = 5 slides the main menu aside to reveal the upgrade panel. Back resets it to 0.
-			int x3 = 5;
 			Vector3 localPosition3 = TRANS_MAIN_MENU.localPosition;
-			localPosition3.x = x3;
+			localPosition3.x = 5f;
 			TRANS_MAIN_MENU.localPosition = localPosition3;
 			return;
 		}
@@ -445,9 +429,8 @@ public class iPadMainMenu : MonoBehaviour
 		}
 		if (touched_object == OBJ_B_FULL_BACK_TO_MAIN)
 		{
-			int x4 = 0;
 			Vector3 localPosition4 = TRANS_MAIN_MENU.localPosition;
-			localPosition4.x = x4;
+			localPosition4.x = 0f;
 			TRANS_MAIN_MENU.localPosition = localPosition4;
 		}
 	}
@@ -458,9 +441,8 @@ public class iPadMainMenu : MonoBehaviour
 		{
 			// The camera is pinned at local z = -5 while its parent turns at 15 degrees per
 			// second, so it orbits the menu.
-			int z = -5;
 			Vector3 localPosition = TRANS_CAMERA.localPosition;
-			localPosition.z = z;
+			localPosition.z = -5f;
 			TRANS_CAMERA.localPosition = localPosition;
 			TRANS_CAMERA.parent.Rotate(Vector3.up * Time.deltaTime * 15f, Space.World);
 		}
@@ -469,33 +451,29 @@ public class iPadMainMenu : MonoBehaviour
 		{
 			// Speed was computed toward the round pose, so the negative time step moves the camera
 			// back to the menu pose.
-			TRANS_CAMERA.position += m_starting_camera_pos_speed * (0f - deltaTime);
+			TRANS_CAMERA.position += m_starting_camera_pos_speed * -deltaTime;
 			if (State.game_mode == 3)
 			{
-				TRANS_CAMERA.eulerAngles += m_starting_camera_angles_speed * (0f - deltaTime);
-				float eulerAnglesX = TRANS_CAMERA.eulerAngles.x + deltaTime * 60f;
+				TRANS_CAMERA.eulerAngles += m_starting_camera_angles_speed * -deltaTime;
 				Vector3 eulerAngles = TRANS_CAMERA.eulerAngles;
-				eulerAngles.x = eulerAnglesX;
+				eulerAngles.x += deltaTime * 60f;
 				TRANS_CAMERA.eulerAngles = eulerAngles;
 			}
 			else
 			{
-				float eulerAnglesX2 = TRANS_CAMERA.eulerAngles.x + m_starting_camera_angles_speed.x * deltaTime * 3f;
 				Vector3 eulerAngles2 = TRANS_CAMERA.eulerAngles;
-				eulerAngles2.x = eulerAnglesX2;
+				eulerAngles2.x += m_starting_camera_angles_speed.x * deltaTime * 3f;
 				TRANS_CAMERA.eulerAngles = eulerAngles2;
-				float eulerAnglesY = TRANS_CAMERA.eulerAngles.y + m_starting_camera_angles_speed.y * (0f - deltaTime);
 				Vector3 eulerAngles3 = TRANS_CAMERA.eulerAngles;
-				eulerAngles3.y = eulerAnglesY;
+				eulerAngles3.y += m_starting_camera_angles_speed.y * -deltaTime;
 				TRANS_CAMERA.eulerAngles = eulerAngles3;
-				float eulerAnglesZ = TRANS_CAMERA.eulerAngles.z + m_starting_camera_angles_speed.z * (0f - deltaTime);
 				Vector3 eulerAngles4 = TRANS_CAMERA.eulerAngles;
-				eulerAngles4.z = eulerAnglesZ;
+				eulerAngles4.z += m_starting_camera_angles_speed.z * -deltaTime;
 				TRANS_CAMERA.eulerAngles = eulerAngles4;
 			}
 			// The glide ends once x reaches the final x or passes it. This assumes the round pose
 			// has a larger x than the final pose, as the defined poses do (8 against 0).
-			if (!(TRANS_CAMERA.position.x > m_final_cam_start_position.x))
+			if (TRANS_CAMERA.position.x <= m_final_cam_start_position.x)
 			{
 				TRANS_CAMERA.position = m_final_cam_start_position;
 				TRANS_CAMERA.eulerAngles = m_final_cam_start_angles;
@@ -507,20 +485,18 @@ public class iPadMainMenu : MonoBehaviour
 		{
 			// After the glide, pitch drops at 5 degrees per second until it reaches the target
 			// pitch.
-			float num = TRANS_CAMERA.eulerAngles.x - deltaTime * 5f;
-			if (!(num > ONE_P_CAMERA_ANGLES_NEW_ROTATION.x))
+			float pitch = TRANS_CAMERA.eulerAngles.x - deltaTime * 5f;
+			if (pitch <= ONE_P_CAMERA_ANGLES_NEW_ROTATION.x)
 			{
-				float x = ONE_P_CAMERA_ANGLES_NEW_ROTATION.x;
 				Vector3 eulerAngles5 = TRANS_CAMERA.eulerAngles;
-				eulerAngles5.x = x;
+				eulerAngles5.x = ONE_P_CAMERA_ANGLES_NEW_ROTATION.x;
 				TRANS_CAMERA.eulerAngles = eulerAngles5;
 				m_moving_camera_at_start_new_rotation = false;
 			}
 			else
 			{
-				float x2 = num;
 				Vector3 eulerAngles6 = TRANS_CAMERA.eulerAngles;
-				eulerAngles6.x = x2;
+				eulerAngles6.x = pitch;
 				TRANS_CAMERA.eulerAngles = eulerAngles6;
 			}
 		}

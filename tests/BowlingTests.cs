@@ -209,7 +209,7 @@ public class BowlingTests
 		}
 
 		Transform carousel = Host.Find("TRANS_CAROUSEL").transform;
-		TB_Selection_Screen selection = TBState.TB_selction_screen_script;
+		TB_Selection_Screen selection = TBState.TB_selection_screen_script;
 		float[] yaws = {100, 30, 330, 270};
 		float[] slots = {72, 0, 0, 288};
 		for (int i = 0; i < yaws.Length; i++)
