@@ -15,7 +15,7 @@ public class PlayerButton : MonoBehaviour
 	public Transform NECK_TRANSFORM;
 	public Transform TRANS_HEAD_PIVIT_AXIS;
 	private float m_speed = 10;
-	private int m_muching_direction = 1;
+	private int m_munching_direction = 1;
 	private int MOUTH_OPEN_LIMIT = 315;
 	private int MOUTH_CLOSING_ANGLE = 340;
 	private int MOUTH_CLOSED_LIMIT;
@@ -88,7 +88,7 @@ public class PlayerButton : MonoBehaviour
 		// comes back.
 		m_munching = true;
 		m_can_remunch = false;
-		m_muching_direction = 1;
+		m_munching_direction = 1;
 		var local_angles = TRANS_HEAD_PIVIT_AXIS.localEulerAngles;
 		local_angles.x = MOUTH_CLOSING_ANGLE;
 		TRANS_HEAD_PIVIT_AXIS.localEulerAngles = local_angles;
@@ -116,14 +116,14 @@ public class PlayerButton : MonoBehaviour
 		{
 			var deltaTime = Time.deltaTime;
 			var delta = deltaTime * m_speed;
-			if (m_muching_direction == 1)
+			if (m_munching_direction == 1)
 			{
 				if (NECK_TRANSFORM.localPosition.z + delta >= FORWARD_LIMIT)
 				{
 					var local_pos = NECK_TRANSFORM.localPosition;
 					local_pos.z = FORWARD_LIMIT;
 					NECK_TRANSFORM.localPosition = local_pos;
-					m_muching_direction = 0;
+					m_munching_direction = 0;
 					State.sound_script.play_collision_sfx("splash");
 				}
 				else
@@ -148,7 +148,7 @@ public class PlayerButton : MonoBehaviour
 					}
 				}
 			}
-			else if (m_muching_direction == -1)
+			else if (m_munching_direction == -1)
 			{
 				// The re-munch window opens 0.5 before the back limit, before m_munching clears.
 				if (NECK_TRANSFORM.localPosition.z - delta <= BACKWARD_LIMIT + 0.5f)
@@ -172,9 +172,9 @@ public class PlayerButton : MonoBehaviour
 					TRANS_HEAD_PIVIT_AXIS.localEulerAngles = local_angles;
 				}
 			}
-			else if (m_muching_direction == 0)
+			else if (m_munching_direction == 0)
 			{
-				m_muching_direction = -1;
+				m_munching_direction = -1;
 				var local_angles = TRANS_HEAD_PIVIT_AXIS.localEulerAngles;
 				local_angles.x = MOUTH_CLOSING_ANGLE;
 				TRANS_HEAD_PIVIT_AXIS.localEulerAngles = local_angles;

@@ -23,7 +23,7 @@ public class iPadPlayerButton : MonoBehaviour
 
 	private float m_speed;
 
-	private int m_muching_direction;
+	private int m_munching_direction;
 
 	private int MOUTH_OPEN_LIMIT;
 
@@ -48,7 +48,7 @@ public class iPadPlayerButton : MonoBehaviour
 		// The neck retracts to z -2.1 and a new tap is ignored until it gets back there.
 		this.BACKWARD_LIMIT = -2.1f;
 		this.m_speed = 10;
-		this.m_muching_direction = 1;
+		this.m_munching_direction = 1;
 		// Jaw angles are local x in degrees; opening counts down from 340 toward 315, and
 		// MOUTH_CLOSED_LIMIT stays 0.
 		this.MOUTH_OPEN_LIMIT = 315;
@@ -91,42 +91,37 @@ public class iPadPlayerButton : MonoBehaviour
 			{
 				// Maps touch x to a yaw angle; x = 300 gives 250 + 64.45 = 314.45, then clamped to
 				// 310..410.
-				float temp_float = Mathf.Clamp(250 + (touch_position.x * 0.214843f), 310, 410);
-				Vector3 temp_vec = this.TRANS_PLAYER.eulerAngles;
-				temp_vec.y = temp_float;
-				this.TRANS_PLAYER.eulerAngles = temp_vec;
+				Vector3 local_angles = this.TRANS_PLAYER.eulerAngles;
+				local_angles.y = Mathf.Clamp(250 + (touch_position.x * 0.214843f), 310, 410);
+				this.TRANS_PLAYER.eulerAngles = local_angles;
 			}
 			else
 			{
-				float temp_float = Mathf.Clamp(270 + (touch_position.x * 0.17578125f), 325, 395);
-				Vector3 temp_vec = this.TRANS_PLAYER.eulerAngles;
-				temp_vec.y = temp_float;
-				this.TRANS_PLAYER.eulerAngles = temp_vec;
+				Vector3 local_angles = this.TRANS_PLAYER.eulerAngles;
+				local_angles.y = Mathf.Clamp(270 + (touch_position.x * 0.17578125f), 325, 395);
+				this.TRANS_PLAYER.eulerAngles = local_angles;
 			}
 		}
 		else if (this.PLAYER_NUMBER == 2)
 		{
 			// Player 2 sits opposite, so x is mirrored from 1024; x = 512 gives 90 + 90 = 180.
-			float temp_float = Mathf.Clamp(90 + ((1024 - touch_position.x) * 0.17578125f), 145, 215);
-			Vector3 temp_vec = this.TRANS_PLAYER.eulerAngles;
-			temp_vec.y = temp_float;
-			this.TRANS_PLAYER.eulerAngles = temp_vec;
+			Vector3 local_angles = this.TRANS_PLAYER.eulerAngles;
+			local_angles.y = Mathf.Clamp(90 + ((1024 - touch_position.x) * 0.17578125f), 145, 215);
+			this.TRANS_PLAYER.eulerAngles = local_angles;
 		}
 		else if (this.PLAYER_NUMBER == 3)
 		{
 			// Players 3 and 4 sit on the sides and aim with touch y; for player 3, y = 384 gives
 			// 90.
-			float temp_float = Mathf.Clamp(0 + ((768 - touch_position.y) * 0.234375f), 55, 125);
-			Vector3 temp_vec = this.TRANS_PLAYER.eulerAngles;
-			temp_vec.y = temp_float;
-			this.TRANS_PLAYER.eulerAngles = temp_vec;
+			Vector3 local_angles = this.TRANS_PLAYER.eulerAngles;
+			local_angles.y = Mathf.Clamp(0 + ((768 - touch_position.y) * 0.234375f), 55, 125);
+			this.TRANS_PLAYER.eulerAngles = local_angles;
 		}
 		else if (this.PLAYER_NUMBER == 4)
 		{
-			float temp_float = Mathf.Clamp(180 + (touch_position.y * 0.234375f), 235, 305);
-			Vector3 temp_vec = this.TRANS_PLAYER.eulerAngles;
-			temp_vec.y = temp_float;
-			this.TRANS_PLAYER.eulerAngles = temp_vec;
+			Vector3 local_angles = this.TRANS_PLAYER.eulerAngles;
+			local_angles.y = Mathf.Clamp(180 + (touch_position.y * 0.234375f), 235, 305);
+			this.TRANS_PLAYER.eulerAngles = local_angles;
 		}
 		this.Munch();
 	}
@@ -138,87 +133,80 @@ public class iPadPlayerButton : MonoBehaviour
 	public virtual void Munch()
 	{
 		this.m_munching = true;
-		this.m_muching_direction = 1;
-		int temp_int = this.MOUTH_CLOSING_ANGLE;
-		Vector3 temp_vec = this.TRANS_HEAD_PIVIT_AXIS.localEulerAngles;
-		temp_vec.x = temp_int;
-		this.TRANS_HEAD_PIVIT_AXIS.localEulerAngles = temp_vec;
+		this.m_munching_direction = 1;
+		Vector3 local_angles = this.TRANS_HEAD_PIVIT_AXIS.localEulerAngles;
+		local_angles.x = this.MOUTH_CLOSING_ANGLE;
+		this.TRANS_HEAD_PIVIT_AXIS.localEulerAngles = local_angles;
 	}
 
 	public virtual void Update()
 	{
 		if (this.m_munching)
 		{
-			float temp2_float = Time.deltaTime;
-			float temp_float = temp2_float * this.m_speed;
-			if (this.m_muching_direction == 1)
+			float deltaTime = Time.deltaTime;
+			float delta = deltaTime * this.m_speed;
+			if (this.m_munching_direction == 1)
 			{
 				// Reaching the forward limit snaps z onto it exactly, so the lunge never
 				// overshoots, then hands over to the turnaround state 0.
-				if (this.NECK_TRANSFORM.localPosition.z + temp_float >= this.FORWARD_LIMIT)
+				if (this.NECK_TRANSFORM.localPosition.z + delta >= this.FORWARD_LIMIT)
 				{
-					float temp3_float = this.FORWARD_LIMIT;
-					Vector3 temp_vec = this.NECK_TRANSFORM.localPosition;
-					temp_vec.z = temp3_float;
-					this.NECK_TRANSFORM.localPosition = temp_vec;
-					this.m_muching_direction = 0;
+					Vector3 local_pos = this.NECK_TRANSFORM.localPosition;
+					local_pos.z = this.FORWARD_LIMIT;
+					this.NECK_TRANSFORM.localPosition = local_pos;
+					this.m_munching_direction = 0;
 					State.sound_script.play_collision_sfx("splash");
 				}
 				else
 				{
-					float temp4_float = this.NECK_TRANSFORM.localPosition.z + temp_float;
-					Vector3 temp_vec = this.NECK_TRANSFORM.localPosition;
-					temp_vec.z = temp4_float;
-					this.NECK_TRANSFORM.localPosition = temp_vec;
-					float temp_float2 = this.TRANS_HEAD_PIVIT_AXIS.localEulerAngles.x - (temp2_float * this.m_open_speed);
-					Vector3 temp_vec2 = this.TRANS_HEAD_PIVIT_AXIS.localEulerAngles;
+					Vector3 local_pos = this.NECK_TRANSFORM.localPosition;
+					local_pos.z += delta;
+					this.NECK_TRANSFORM.localPosition = local_pos;
+					float angle = this.TRANS_HEAD_PIVIT_AXIS.localEulerAngles.x - (deltaTime * this.m_open_speed);
+					Vector3 local_angles = this.TRANS_HEAD_PIVIT_AXIS.localEulerAngles;
 					// Unity returns angles in 0..360, so the jaw stops at 315 instead of carrying
 					// on past it. The > 1 test lets a value that wrapped near 0 pass through
 					// unclamped.
-					if (temp_float2 <= this.MOUTH_OPEN_LIMIT && temp_float2 > 1)
+					if (angle <= this.MOUTH_OPEN_LIMIT && angle > 1)
 					{
-						temp_vec2.x = this.MOUTH_OPEN_LIMIT;
+						local_angles.x = this.MOUTH_OPEN_LIMIT;
 					}
 					else
 					{
-						temp_vec2.x = temp_float2;
+						local_angles.x = angle;
 					}
-					this.TRANS_HEAD_PIVIT_AXIS.localEulerAngles = temp_vec2;
+					this.TRANS_HEAD_PIVIT_AXIS.localEulerAngles = local_angles;
 				}
 			}
-			else if (this.m_muching_direction == -1)
+			else if (this.m_munching_direction == -1)
 			{
 				// Reaching the back limit is the only place the munch ends and taps are taken
 				// again.
-				if (this.NECK_TRANSFORM.localPosition.z - temp_float <= this.BACKWARD_LIMIT)
+				if (this.NECK_TRANSFORM.localPosition.z - delta <= this.BACKWARD_LIMIT)
 				{
-					float temp6_float = this.BACKWARD_LIMIT;
-					Vector3 temp_vec = this.NECK_TRANSFORM.localPosition;
-					temp_vec.z = temp6_float;
-					this.NECK_TRANSFORM.localPosition = temp_vec;
+					Vector3 local_pos = this.NECK_TRANSFORM.localPosition;
+					local_pos.z = this.BACKWARD_LIMIT;
+					this.NECK_TRANSFORM.localPosition = local_pos;
 					this.m_munching = false;
 				}
 				else
 				{
-					float temp7_float = this.NECK_TRANSFORM.localPosition.z - temp_float;
-					Vector3 temp_vec = this.NECK_TRANSFORM.localPosition;
-					temp_vec.z = temp7_float;
-					this.NECK_TRANSFORM.localPosition = temp_vec;
-					int temp8_int = this.MOUTH_CLOSED_LIMIT;
-					Vector3 temp_vec2 = this.TRANS_HEAD_PIVIT_AXIS.localEulerAngles;
-					temp_vec2.x = temp8_int;
-					this.TRANS_HEAD_PIVIT_AXIS.localEulerAngles = temp_vec2;
+					Vector3 local_pos = this.NECK_TRANSFORM.localPosition;
+					local_pos.z -= delta;
+					this.NECK_TRANSFORM.localPosition = local_pos;
+					Vector3 local_angles = this.TRANS_HEAD_PIVIT_AXIS.localEulerAngles;
+					local_angles.x = this.MOUTH_CLOSED_LIMIT;
+					this.TRANS_HEAD_PIVIT_AXIS.localEulerAngles = local_angles;
 				}
 			}
-			else if (this.m_muching_direction == 0)
+			else if (this.m_munching_direction == 0)
 			{
 				// State 0 lasts a single frame: it shuts the jaw to the closing angle before the
 				// retreat.
-				this.m_muching_direction = -1;
-				int temp9_int = this.MOUTH_CLOSING_ANGLE;
-				Vector3 temp_vec2 = this.TRANS_HEAD_PIVIT_AXIS.localEulerAngles;
-				temp_vec2.x = temp9_int;
-				this.TRANS_HEAD_PIVIT_AXIS.localEulerAngles = temp_vec2;
+				this.m_munching_direction = -1;
+				Vector3 local_angles = this.TRANS_HEAD_PIVIT_AXIS.localEulerAngles;
+				local_angles.x = this.MOUTH_CLOSING_ANGLE;
+				this.TRANS_HEAD_PIVIT_AXIS.localEulerAngles = local_angles;
 			}
 		}
 	}

@@ -73,10 +73,9 @@ public class iPadPlayerSetup : MonoBehaviour
 	public virtual void Setup_Vs_Mode()
 	{
 		this.Set_Cpu_Player();
-		float temp_float = this.m_active_position_x;
-		Vector3 temp_vec = this.TRANS_THIS_PLAYER.position;
-		temp_vec.x = temp_float;
-		this.TRANS_THIS_PLAYER.position = temp_vec;
+		Vector3 position = this.TRANS_THIS_PLAYER.position;
+		position.x = this.m_active_position_x;
+		this.TRANS_THIS_PLAYER.position = position;
 		this.OBJ_B_CPU_PLAYER.renderer.material.renderQueue = 10000;
 		this.OBJ_T_PLAYER.renderer.material.renderQueue = 10000;
 		this.Setup_Team_Color();
@@ -130,11 +129,11 @@ public class iPadPlayerSetup : MonoBehaviour
 
 	public virtual void Set_Cpu_Player()
 	{
-		if (State.ipad_cpu_or_player[checked(this.PLAYER_NUMBER - 1)] == 0)
+		if (State.ipad_cpu_or_player[this.PLAYER_NUMBER - 1] == 0)
 		{
 			this.OBJ_B_CPU_PLAYER.renderer.material = State.ipad_main_menu_script.A_MAT_CPU_SELECTED;
 			// The selected button is shown at 1.5 times its cached size.
-			this.OBJ_B_CPU_PLAYER.transform.localScale = this.m_unselected_cpu_size * 1.500000f;
+			this.OBJ_B_CPU_PLAYER.transform.localScale = this.m_unselected_cpu_size * 1.5f;
 			this.OBJ_T_PLAYER.renderer.material = State.ipad_main_menu_script.A_MAT_PLAYER_UNSELECTED;
 			this.OBJ_T_PLAYER.transform.localScale = this.m_unselected_player_size;
 		}
@@ -143,36 +142,34 @@ public class iPadPlayerSetup : MonoBehaviour
 			this.OBJ_B_CPU_PLAYER.renderer.material = State.ipad_main_menu_script.A_MAT_CPU_UNSELECTED;
 			this.OBJ_B_CPU_PLAYER.transform.localScale = this.m_unselected_cpu_size;
 			this.OBJ_T_PLAYER.renderer.material = State.ipad_main_menu_script.A_MAT_PLAYER_SELECTED;
-			this.OBJ_T_PLAYER.transform.localScale = this.m_unselected_player_size * 1.500000f;
+			this.OBJ_T_PLAYER.transform.localScale = this.m_unselected_player_size * 1.5f;
 		}
 	}
 
 	public virtual void Setup_Team_Color()
 	{
-		int temp_int = State.ipad_player_team_numbers[checked(this.PLAYER_NUMBER - 1)];
-		this.S_THIS_PLAYER_BUTTON.Set_Textures(State.ipad_main_menu_script.A_TEXTURE_GATORS[temp_int]);
-		iPadGame temp_script = State.ipad_game_script;
-		if (temp_int != 0)
+		int team_number = State.ipad_player_team_numbers[this.PLAYER_NUMBER - 1];
+		this.S_THIS_PLAYER_BUTTON.Set_Textures(State.ipad_main_menu_script.A_TEXTURE_GATORS[team_number]);
+		iPadGame game_script = State.ipad_game_script;
+		if (team_number != 0)
 		{
 			// Swatch index is team - 1 because team 0 has no swatch.
-			Renderer temp_renderer = temp_script.A_SCOREBOARD_SCRIPTS[checked(this.PLAYER_NUMBER - 1)].RENDERER_SWATCH;
-			temp_renderer.material.mainTexture = State.ipad_main_menu_script.A_TEXTURE_SWATCHES[checked(temp_int - 1)];
-			float temp_float = this.A_SCOREBOARD_ACTIVE_POS_X[checked(this.PLAYER_NUMBER - 1)];
-			Vector3 temp_vec = temp_script.A_TRANS_PLAYER_SCOREBOARDS[checked(this.PLAYER_NUMBER - 1)].localPosition;
-			temp_vec.x = temp_float;
-			temp_script.A_TRANS_PLAYER_SCOREBOARDS[checked(this.PLAYER_NUMBER - 1)].localPosition = temp_vec;
+			Renderer swatch_renderer = game_script.A_SCOREBOARD_SCRIPTS[this.PLAYER_NUMBER - 1].RENDERER_SWATCH;
+			swatch_renderer.material.mainTexture = State.ipad_main_menu_script.A_TEXTURE_SWATCHES[team_number - 1];
+			Vector3 local_pos = game_script.A_TRANS_PLAYER_SCOREBOARDS[this.PLAYER_NUMBER - 1].localPosition;
+			local_pos.x = this.A_SCOREBOARD_ACTIVE_POS_X[this.PLAYER_NUMBER - 1];
+			game_script.A_TRANS_PLAYER_SCOREBOARDS[this.PLAYER_NUMBER - 1].localPosition = local_pos;
 		}
 		else
 		{
 			// An unused seat's scoreboard is moved to x -50, off the play area.
-			int temp_int2 = -50;
-			Vector3 temp_vec = temp_script.A_TRANS_PLAYER_SCOREBOARDS[checked(this.PLAYER_NUMBER - 1)].localPosition;
-			temp_vec.x = temp_int2;
-			temp_script.A_TRANS_PLAYER_SCOREBOARDS[checked(this.PLAYER_NUMBER - 1)].localPosition = temp_vec;
+			Vector3 local_pos = game_script.A_TRANS_PLAYER_SCOREBOARDS[this.PLAYER_NUMBER - 1].localPosition;
+			local_pos.x = -50f;
+			game_script.A_TRANS_PLAYER_SCOREBOARDS[this.PLAYER_NUMBER - 1].localPosition = local_pos;
 		}
 		// An empty seat hides the CPU and player toggles and shows the add marker.
-		this.OBJ_B_CPU_PLAYER.active = !(temp_int == 0);
-		this.OBJ_T_PLAYER.active = !(temp_int == 0);
-		this.RENDERER_ADD.enabled = (temp_int == 0);
+		this.OBJ_B_CPU_PLAYER.active = team_number != 0;
+		this.OBJ_T_PLAYER.active = team_number != 0;
+		this.RENDERER_ADD.enabled = (team_number == 0);
 	}
 }

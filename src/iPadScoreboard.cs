@@ -36,9 +36,8 @@ public class iPadScoreboard : MonoBehaviour
 	{
 		// The banner starts at half its maximum size so the growth in Update has a non-zero base.
 		this.TRANS_RESULT.localScale = this.MAX_RESULT_SIZE * 0.5f;
-		int text_render_value = 12000;
-		this.TEXT_YOUR_SCORE.renderer.material.renderQueue = text_render_value;
-		yield return new WaitForSeconds((float)2);
+		this.TEXT_YOUR_SCORE.renderer.material.renderQueue = 12000;
+		yield return new WaitForSeconds(2f);
 	}
 
 	public virtual void Increase_Scores(int you_amount)
@@ -56,43 +55,41 @@ public class iPadScoreboard : MonoBehaviour
 			this.OBJ_RESULT.renderer.material.mainTexture = this.TEXTURE_RESULTS[0];
 			// The stored icon count is increased before it is passed on, so the first win draws
 			// icon 1 at offset 7.
-			this.Add_Duck_Win_Icon(State.duck_win_icons_per_player[player_index] = checked(State.duck_win_icons_per_player[player_index] + 1));
+			this.Add_Duck_Win_Icon(++State.duck_win_icons_per_player[player_index]);
 			Debug.Log(State.duck_win_icons_per_player[player_index]);
 		}
 	}
 
 	public virtual void Add_Duck_Win_Icon(int win_number)
 	{
-		Transform temp_transform = this.RENDERER_SWATCH.transform;
-		GameObject temp_icon_object = ((GameObject)(Object)Instantiate(State.ipad_main_menu_script.PREFAB_DUCK_ICON, temp_transform.position, this.TRANS_RESULT.rotation));
-		Transform temp_icon_transform = temp_icon_object.transform;
-		temp_icon_transform.parent = temp_transform;
+		Transform swatch_transform = this.RENDERER_SWATCH.transform;
+		GameObject icon_object = (GameObject)Instantiate(State.ipad_main_menu_script.PREFAB_DUCK_ICON, swatch_transform.position, this.TRANS_RESULT.rotation);
+		Transform icon_transform = icon_object.transform;
+		icon_transform.parent = swatch_transform;
 		// Icons are spaced 3 units apart, starting 4 units past the swatch.
-		float temp_float = temp_icon_transform.localPosition.x + checked(4 + (3 * win_number));
-		Vector3 temp_vec = temp_icon_transform.localPosition;
-		temp_vec.x = temp_float;
-		temp_icon_transform.localPosition = temp_vec;
-		float temp2_float = temp_icon_transform.localPosition.y - 1;
-		Vector3 temp_vec2 = temp_icon_transform.localPosition;
-		temp_vec2.y = temp2_float;
-		temp_icon_transform.localPosition = temp_vec2;
-		temp_icon_object.renderer.material.renderQueue = 10000;
+		Vector3 local_pos = icon_transform.localPosition;
+		local_pos.x += 4 + (3 * win_number);
+		icon_transform.localPosition = local_pos;
+		Vector3 local_pos2 = icon_transform.localPosition;
+		local_pos2.y -= 1;
+		icon_transform.localPosition = local_pos2;
+		icon_object.renderer.material.renderQueue = 10000;
 	}
 
 	public virtual void Team_Add_Duck_Win_Icon(int player_index)
 	{
-		this.Add_Duck_Win_Icon(State.duck_win_icons_per_player[player_index] = checked(State.duck_win_icons_per_player[player_index] + 1));
+		this.Add_Duck_Win_Icon(++State.duck_win_icons_per_player[player_index]);
 	}
 
 	public virtual void Update()
 	{
 		if (State.game_over)
 		{
-			float temp2_float = Time.deltaTime;
+			float deltaTime = Time.deltaTime;
 			// The step is proportional to the current scale, so growth is exponential at about e
 			// per second.
-			float temp_float = this.TRANS_RESULT.localScale.x * temp2_float;
-			if (this.TRANS_RESULT.localScale.x + temp_float >= this.MAX_RESULT_SIZE.x)
+			float step = this.TRANS_RESULT.localScale.x * deltaTime;
+			if (this.TRANS_RESULT.localScale.x + step >= this.MAX_RESULT_SIZE.x)
 			{
 				// Runs only once, because the component disables itself straight after starting
 				// Game_Over.
@@ -102,14 +99,12 @@ public class iPadScoreboard : MonoBehaviour
 			}
 			else
 			{
-				float temp3_float = this.TRANS_RESULT.localScale.x + (this.TRANS_RESULT.localScale.x * temp2_float);
-				Vector3 temp_vec = this.TRANS_RESULT.localScale;
-				temp_vec.x = temp3_float;
-				this.TRANS_RESULT.localScale = temp_vec;
-				float temp4_float = this.TRANS_RESULT.localScale.y + (this.TRANS_RESULT.localScale.y * temp2_float);
-				Vector3 temp_vec2 = this.TRANS_RESULT.localScale;
-				temp_vec2.y = temp4_float;
-				this.TRANS_RESULT.localScale = temp_vec2;
+				Vector3 scale = this.TRANS_RESULT.localScale;
+				scale.x += this.TRANS_RESULT.localScale.x * deltaTime;
+				this.TRANS_RESULT.localScale = scale;
+				Vector3 scale2 = this.TRANS_RESULT.localScale;
+				scale2.y += this.TRANS_RESULT.localScale.y * deltaTime;
+				this.TRANS_RESULT.localScale = scale2;
 			}
 		}
 	}
