@@ -22,8 +22,7 @@ public class Loading : MonoBehaviour {
     	
 		WWW w = new WWW(urlStr+"/linksAnd.txt");
 		yield return w;
-		String tmp = w.text;
-		linkList=tmp.Split(","[0]);
+		linkList=w.text.Split(","[0]);
 		if(linkList.Length>2){
 			isConnected=1;
 		}

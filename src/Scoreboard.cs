@@ -66,31 +66,31 @@ public class Scoreboard : MonoBehaviour
 	
 	public virtual void Add_Duck_Win_Icon(int win_number, int player_index)
 	{
-		var startingOfDrag = RENDERER_SWATCH.transform;
-		var icon = (GameObject)Instantiate(State.game_script.PREFAB_DUCK_ICON, startingOfDrag.position, TRANS_RESULT.rotation);
-		var ball_spot = icon.transform;
-		ball_spot.parent = startingOfDrag;
+		var swatch_transform = RENDERER_SWATCH.transform;
+		var icon = (GameObject)Instantiate(State.game_script.PREFAB_DUCK_ICON, swatch_transform.position, TRANS_RESULT.rotation);
+		var icon_transform = icon.transform;
+		icon_transform.parent = swatch_transform;
 		icon.renderer.material.renderQueue = 10000;
 		if (State.game_mode == 2 && player_index == 1)
 		{
-			var local_pos = ball_spot.localPosition;
+			var local_pos = icon_transform.localPosition;
 			// Player 1 icons in mode 2 run leftward from 27.5: win 1 at 25, win 2 at 22.5. Others
 			// run rightward from 4.5: win 1 at 7.
 			local_pos.x = 27.5f - 2.5f * win_number;
-			ball_spot.localPosition = local_pos;
-			local_pos = ball_spot.localPosition;
+			icon_transform.localPosition = local_pos;
+			local_pos = icon_transform.localPosition;
 			// full_version indexes a two-entry table, so it must be 0 or 1.
 			local_pos.y = this.ADS_COMPUTER_DUCK_WIN_ICON_SPAWN_LOCS_Y[State.full_version];
-			ball_spot.localPosition = local_pos;
+			icon_transform.localPosition = local_pos;
 		}
 		else
 		{
-			var local_pos = ball_spot.localPosition;
+			var local_pos = icon_transform.localPosition;
 			local_pos.x = 4.5f + 2.5f * win_number;
-			ball_spot.localPosition = local_pos;
-			local_pos = ball_spot.localPosition;
-			local_pos.y = ball_spot.localPosition.y - 1.5f;
-			ball_spot.localPosition = local_pos;
+			icon_transform.localPosition = local_pos;
+			local_pos = icon_transform.localPosition;
+			local_pos.y = icon_transform.localPosition.y - 1.5f;
+			icon_transform.localPosition = local_pos;
 		}
 		// At five wins no further game is allowed.
 		if (win_number >= 5)

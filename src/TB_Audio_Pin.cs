@@ -115,6 +115,6 @@ public class TB_Audio_Pin : MonoBehaviour
 		
 		time_of_impact = Time.time;
 		
-		GameObject go_to_destroy = ((GameObject) UnityEngine.Object.Instantiate(TBState.tb_game_script.PREFAB_STRIKE_FX, contact_point, transform.rotation));
+		UnityEngine.Object.Instantiate(TBState.tb_game_script.PREFAB_STRIKE_FX, contact_point, transform.rotation);
 	}
 } // @class

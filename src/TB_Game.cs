@@ -30,7 +30,7 @@ public class TB_Game : MonoBehaviour
 	private TB_Player m_active_player_script;	
 	private Transform m_active_ball_trans;
 	
-	private bool m_player_got_strike_with_first_ball_in_10th_fram;
+	private bool m_player_got_strike_with_first_ball_in_10th_frame;
 
 	public Transform TRANS_BALL_FX;//used to follow the ball and activate the lower visibility part of the fx.
 	public ParticleEmitter EMITTER_BALL_FX;
@@ -200,8 +200,8 @@ public class TB_Game : MonoBehaviour
 		
 		for (int i = 0; i < TBState.a_player_characters.length; ++i) 
 		{
-			GameObject player_refab_prefab= (GameObject) RuntimeServices.Coerce(TBState.a_player_characters[i], typeof(GameObject));
-			TB_Player turn_player_script = (TB_Player) player_refab_prefab.GetComponent(typeof(TB_Player));
+			GameObject player_object = (GameObject) RuntimeServices.Coerce(TBState.a_player_characters[i], typeof(GameObject));
+			TB_Player turn_player_script = (TB_Player) player_object.GetComponent(typeof(TB_Player));
 			turn_player_script.S_SCORECARD = A_SCORECARD_SCRIPTS[i];
 			A_SCORECARD_SCRIPTS[i].gameObject.SetActiveRecursively(true);
 		}
@@ -245,8 +245,8 @@ public class TB_Game : MonoBehaviour
 		int high_score_this_game = 0;
 		for (int i = 0; i < number_of_scores; ++i) 
 		{
-			GameObject player_refab_prefab= (GameObject) RuntimeServices.Coerce(TBState.a_player_characters[i], typeof(GameObject));
-			TB_Player player_script = (TB_Player) player_refab_prefab.GetComponent(typeof(TB_Player));
+			GameObject player_object = (GameObject) RuntimeServices.Coerce(TBState.a_player_characters[i], typeof(GameObject));
+			TB_Player player_script = (TB_Player) player_object.GetComponent(typeof(TB_Player));
 			int score = player_script.S_SCORECARD.Get_Total_Score();
 			if (score > high_score_this_game)
 			{
@@ -258,8 +258,8 @@ public class TB_Game : MonoBehaviour
 		
 		m_active_player_script.Move_To_Waiting_Position();
 		
-		GameObject player_refab_pre= (GameObject) RuntimeServices.Coerce(TBState.a_player_characters[high_score_player_index], typeof(GameObject));
-		TB_Player script = (TB_Player) player_refab_pre.GetComponent(typeof(TB_Player));
+		GameObject winner_object = (GameObject) RuntimeServices.Coerce(TBState.a_player_characters[high_score_player_index], typeof(GameObject));
+		TB_Player script = (TB_Player) winner_object.GetComponent(typeof(TB_Player));
 		
 		// player character front and center
 		script.transform.position = BOWLING_START_POS;
@@ -335,7 +335,7 @@ public class TB_Game : MonoBehaviour
 				if (TBState.frame_index == 9) // last frame
 				{
 					Next_Play(true);
-					m_player_got_strike_with_first_ball_in_10th_fram = true;
+					m_player_got_strike_with_first_ball_in_10th_frame = true;
 				}
 				else
 				{
@@ -355,7 +355,7 @@ public class TB_Game : MonoBehaviour
 			{
 				if (m_player_got_strike || m_player_got_spare)
 					Next_Play(true);
-				else if (m_player_got_strike_with_first_ball_in_10th_fram)
+				else if (m_player_got_strike_with_first_ball_in_10th_frame)
 					Next_Play(false);
 				else
 				{
@@ -387,10 +387,10 @@ public class TB_Game : MonoBehaviour
 		// The tenth-frame strike flag is per player and must be cleared at each turn start.
 		// Otherwise a previous player's first-ball strike would grant a third ball to the next
 		// player.
-		m_player_got_strike_with_first_ball_in_10th_fram = false;
+		m_player_got_strike_with_first_ball_in_10th_frame = false;
 		
-        GameObject player_refab_pr= (GameObject) RuntimeServices.Coerce(TBState.a_player_characters[m_player_turn_index], typeof(GameObject));
-        m_active_player_script= (TB_Player) player_refab_pr.GetComponent(typeof(TB_Player));
+        GameObject player_object = (GameObject) RuntimeServices.Coerce(TBState.a_player_characters[m_player_turn_index], typeof(GameObject));
+        m_active_player_script= (TB_Player) player_object.GetComponent(typeof(TB_Player));
 		
 		m_active_player_script.Start_Turn();
 		
@@ -422,8 +422,8 @@ public class TB_Game : MonoBehaviour
 	
 	public virtual void Next_Play( bool reset )
 	{
-		GameObject player_refab_prefab = (GameObject) RuntimeServices.Coerce(TBState.a_player_characters[m_player_turn_index], typeof(GameObject));
-		m_active_player_script = (TB_Player) player_refab_prefab.GetComponent(typeof(TB_Player));
+		GameObject player_object = (GameObject) RuntimeServices.Coerce(TBState.a_player_characters[m_player_turn_index], typeof(GameObject));
+		m_active_player_script = (TB_Player) player_object.GetComponent(typeof(TB_Player));
 		
 		m_active_player_script.Start_Play();
 		
@@ -734,8 +734,7 @@ public class TB_Game : MonoBehaviour
 		// Maps the screen centre to x = 0 at 0.04 units per pixel. On a 1280-wide screen, a touch
 		// at x = 1080 gives (1080 - 640) * 0.04 = 17.6, which the caller clamps to 6.
 		float adjusted_x = touch_position.x - Screen.width/2;
-		float tmp_new_x = adjusted_x * 0.04f;
-		return tmp_new_x;
+		return adjusted_x * 0.04f;
 	}
 
 	public virtual void Choosing_Starting_Position()
