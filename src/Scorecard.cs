@@ -150,10 +150,9 @@ public class Scorecard : MonoBehaviour
 		if (TBState.frame_index == 9)
 		{
 			A_TEXT_3F_MAIN_SCORES[0].transform.parent.gameObject.SetActiveRecursively(false);
-			float f2 = ( ACTIVE_1_TO_9_POSITION_X + 0.27f );
-			UnityEngine.Vector3 unityVector2 = OBJ_3F_DISPLAY_PARENT.transform.localPosition;
-			unityVector2.x = f2;
-			OBJ_3F_DISPLAY_PARENT.transform.localPosition = unityVector2;
+			UnityEngine.Vector3 local_pos = OBJ_3F_DISPLAY_PARENT.transform.localPosition;
+			local_pos.x = ACTIVE_1_TO_9_POSITION_X + 0.27f;
+			OBJ_3F_DISPLAY_PARENT.transform.localPosition = local_pos;
 		}
 		else if ( TBState.frame_index >= 3 )
 		{
@@ -253,11 +252,10 @@ public class Scorecard : MonoBehaviour
 		int ball_number = TBState.ball_number_this_frame;
 		int tenth_frame_ball_1 = a_frame_results_ball_1[9];
 		int tenth_frame_ball_2 = a_frame_results_ball_2[9];
-		int tenth_frame_ball_3_2 = tenth_frame_ball_3;
 		
 		if ( ball_number == 3 )
 		{
-			if ( tenth_frame_ball_3_2 == 10 )
+			if ( tenth_frame_ball_3 == 10 )
 			{
 				if ( tenth_frame_ball_2 == 10 )
 				{
@@ -270,15 +268,15 @@ public class Scorecard : MonoBehaviour
 			}
 			else if ( tenth_frame_ball_2 == 10 )
 			{
-				TEXT_10TH_FRAME_BALL_3.text = tenth_frame_ball_3_2 + string.Empty;
+				TEXT_10TH_FRAME_BALL_3.text = tenth_frame_ball_3 + string.Empty;
 			}
-			else if ( tenth_frame_ball_3_2 == tenth_frame_ball_2 )
+			else if ( tenth_frame_ball_3 == tenth_frame_ball_2 )
 			{
 				TEXT_10TH_FRAME_BALL_3.text = "-";
 			}
 			else
 			{
-				TEXT_10TH_FRAME_BALL_3.text = (tenth_frame_ball_3_2 - tenth_frame_ball_2) + string.Empty;
+				TEXT_10TH_FRAME_BALL_3.text = (tenth_frame_ball_3 - tenth_frame_ball_2) + string.Empty;
 			}
 		}
 		else if ( ball_number == 2 )

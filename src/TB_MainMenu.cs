@@ -128,9 +128,8 @@ public class TB_MainMenu : MonoBehaviour
 
         if( touched_object == OBJ_B_MM_HIGH_SCORES )
         {
-            float new_pos_x = HIGHSCORE_MENU_POS_X;
             Vector3 new_pos = MENU_TRANSFORM.localPosition;
-            new_pos.x = new_pos_x;
+            new_pos.x = HIGHSCORE_MENU_POS_X;
             MENU_TRANSFORM.localPosition = new_pos;
 
             TBState.tb_game_script.S_SCOREBOARD_TOOL.StartCoroutine_Auto( TBState.tb_game_script.S_SCOREBOARD_TOOL.Display_Scoreboard() );
@@ -141,23 +140,20 @@ public class TB_MainMenu : MonoBehaviour
         }
         else if( touched_object == OBJ_B_HS_BACK_TO_MAIN )
         {
-            float new_pos_x = MAIN_MENU_POS_X;
             Vector3 new_pos = MENU_TRANSFORM.localPosition;
-            new_pos.x = new_pos_x;
+            new_pos.x = MAIN_MENU_POS_X;
             MENU_TRANSFORM.localPosition = new_pos;
         }
         else if( touched_object == OBJ_B_MM_PLAY )
         {
-            float new_pos_x = PLAY_MENU_POS_X;
             Vector3 new_pos = MENU_TRANSFORM.localPosition;
-            new_pos.x = new_pos_x;
+            new_pos.x = PLAY_MENU_POS_X;
             MENU_TRANSFORM.localPosition = new_pos;
         }
         else if( touched_object == OBJ_B_PM_BACK_TO_MAIN )
         {
-            float new_pos_x = MAIN_MENU_POS_X;
             Vector3 new_pos = MENU_TRANSFORM.localPosition;
-            new_pos.x = new_pos_x;
+            new_pos.x = MAIN_MENU_POS_X;
             MENU_TRANSFORM.localPosition = new_pos;
         }
         else if( touched_object == OBJ_B_PM_SOLO_GAME )
@@ -170,9 +166,8 @@ public class TB_MainMenu : MonoBehaviour
         }
         else if( touched_object == OBJ_B_PM_VS_PLAYER )
         {
-            float new_pos_x = VSPLAYER_MENU_POS_X;
             Vector3 new_pos = MENU_TRANSFORM.localPosition;
-            new_pos.x = new_pos_x;
+            new_pos.x = VSPLAYER_MENU_POS_X;
             MENU_TRANSFORM.localPosition = new_pos;
         }
         else if( touched_object == OBJ_B_VP_2_PLAYERS )
@@ -189,9 +184,8 @@ public class TB_MainMenu : MonoBehaviour
         }
         else if( touched_object == OBJ_B_VP_BACK_TO_PLAY )
         {
-            float new_pos_x = PLAY_MENU_POS_X;
             Vector3 new_pos = MENU_TRANSFORM.localPosition;
-            new_pos.x = new_pos_x;
+            new_pos.x = PLAY_MENU_POS_X;
             MENU_TRANSFORM.localPosition = new_pos;
         }
         else if( touched_object == productLinkOne )

@@ -100,11 +100,11 @@ public class TR_Game : MonoBehaviour
 			var starting_position = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(available_spots[startIndex]);
 			// Removing the chosen lane prevents two ducks in one wave sharing a lane.
 			available_spots.RemoveAt(startIndex);
-			var SPAWN_POINT = SPAWN_POINTS[starting_position];
+			var spawn_point = SPAWN_POINTS[starting_position];
 			// The prefab and spawn point share the lane index, so both arrays need four entries.
-			var DUCK = (GameObject)Instantiate(PREFAB_DUCKS[starting_position], SPAWN_POINT.position, SPAWN_POINT.rotation);
-			var TR_DUCK_SCRIPT = (TR_Duck)DUCK.GetComponent(typeof(TR_Duck));
-			TR_DUCK_SCRIPT.m_lane = starting_position;
+			var duck = (GameObject)Instantiate(PREFAB_DUCKS[starting_position], spawn_point.position, spawn_point.rotation);
+			var duck_script = (TR_Duck)duck.GetComponent(typeof(TR_Duck));
+			duck_script.m_lane = starting_position;
 		}
 	}
 	

@@ -52,16 +52,12 @@ public class TR_Menu : MonoBehaviour
 	public virtual void Game_Over_Menu()
 	{
 		Vector3 lp;
-		int x;
-		int y;
 		// Only x changes, which moves both buttons into view and keeps their y and z.
-		x = 2;
 		lp = OBJ_B_BACK_TO_MAIN.transform.localPosition;
-		lp.x = x;
+		lp.x = 2;
 		OBJ_B_BACK_TO_MAIN.transform.localPosition = lp;
-		y = -2;
 		lp = OBJ_B_PLAY_AGAIN.transform.localPosition;
-		lp.x = y;
+		lp.x = -2;
 		OBJ_B_PLAY_AGAIN.transform.localPosition = lp;
 	}
 
@@ -96,11 +92,11 @@ public class TR_Menu : MonoBehaviour
 				{
 					if (Physics.Raycast(ray, out hit, 100))
 					{
-						GameObject routine_reset_button;
-						routine_reset_button = hit.collider.gameObject;
-						if (routine_reset_button == InputTools.m_down_button)
+						GameObject released_object;
+						released_object = hit.collider.gameObject;
+						if (released_object == InputTools.m_down_button)
 						{
-							Button_Up(routine_reset_button);
+							Button_Up(released_object);
 						}
 						else
 						{
