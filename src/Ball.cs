@@ -49,7 +49,6 @@ public class Ball : MonoBehaviour {
 	// ========================================================================
 	public void Update () {
 
-		bool _game_in_progress = true;
 		if (!RENDERER.enabled) {
 			if (State.this_game == "iPad" && State.ipad_game_script.OBJ_COUNTDOWN.active) {
 				RENDERER.enabled = true;
@@ -58,7 +57,7 @@ public class Ball : MonoBehaviour {
 			}
 		}
 	
-		if (State.game_in_progress == _game_in_progress && !m_ran_once) {
+		if (State.game_in_progress && !m_ran_once) {
 			m_ran_once = true;
 			Start_Game();
 		}
